@@ -1,0 +1,8 @@
+using UnityEngine;
+public class TriggerUp : MonoBehaviour {
+	void OnTriggerEnter(Collider other)
+	{
+        // Every entry appends another "UP", so repeated passes pile up in HitInformation.
+        other.GetComponent<Collider>().gameObject.GetComponent<RestBall>().HitInformation += "UP";
+	}
+}
