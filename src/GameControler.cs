@@ -3,6 +3,7 @@ using System;
 using System.Collections;
 using Facebook;
 using PRIDALIN;
+using AIS;
 using System.Collections.Generic;
 using System.IO;
 using PRIDALIN.Ads;

@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
 using AIS;
+using PRIDALIN;
 using UnityEngine;
-using UnityEngine.SocialPlatforms;
 
 /// <summary>
 /// Friends' leaderboard with ten rows and one page per mode. Scores are one '$'-joined string of

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using PRIDALIN;
+using AIS;
 using System;
 
 public class RestBall : MonoBehaviour 

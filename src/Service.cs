@@ -5,6 +5,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using AIS;
+using PRIDALIN;
 
 public class Service : MonoBehaviour
 {
