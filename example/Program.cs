@@ -149,7 +149,7 @@ static class Program
 			string old;
 			bool known = shown.TryGetValue(s.Key, out old);
 			if (print && known && old != s.Value) Console.WriteLine(s.Value);
-			else if (print && !known && s.Value.StartsWith("texture")) Console.WriteLine(s.Value);
+			else if (print && !known && s.Key.StartsWith("m") && !s.Value.EndsWith(": white") && !s.Value.EndsWith(": 0")) Console.WriteLine(s.Value);
 			shown[s.Key] = s.Value;
 		}
 	}
@@ -157,20 +157,25 @@ static class Program
 	static IEnumerable<KeyValuePair<string, string>> State()
 	{
 		int id = 0;
+		Dictionary<string, int> seen = new Dictionary<string, int>();
 		foreach (GameObject go in Host.Objects.ToList())
 		{
 			string k = (id++) + ":";
-			yield return Pair(k + "a", (go.activeSelf ? "shown " : "hidden ") + go.name);
+			// Objects that share a name (the leaderboard's rows) are told apart as Name, Name#1, Name#2...
+			int same;
+			seen[go.name] = seen.TryGetValue(go.name, out same) ? same + 1 : 0;
+			string name = seen[go.name] == 0 ? go.name : go.name + "#" + seen[go.name];
+			yield return Pair(k + "a", (go.activeSelf ? "shown " : "hidden ") + name);
 			TextMesh text = go.GetComponent<TextMesh>();
-			if (text != null) yield return Pair(k + "t", "text " + go.name + ": " + text.text);
+			if (text != null) yield return Pair(k + "t", "text " + name + ": " + text.text);
 			Renderer r = go.GetComponent<Renderer>();
-			if (r != null) yield return Pair(k + "r", "renderer " + go.name + (r.enabled ? " on" : " off"));
+			if (r != null) yield return Pair(k + "r", "renderer " + name + (r.enabled ? " on" : " off"));
 			Camera cam = go.GetComponent<Camera>();
-			if (cam != null) yield return Pair(k + "c", "camera " + go.name + (cam.enabled ? " on" : " off"));
+			if (cam != null) yield return Pair(k + "c", "camera " + name + (cam.enabled ? " on" : " off"));
 			ParticleSystem ps = go.GetComponent<ParticleSystem>();
-			if (ps != null) yield return Pair(k + "p", "emission " + go.name + (ps.enableEmission ? " on" : " off"));
+			if (ps != null) yield return Pair(k + "p", "emission " + name + (ps.enableEmission ? " on" : " off"));
 			AudioSource audio = go.GetComponent<AudioSource>();
-			if (audio != null) yield return Pair(k + "v", "volume " + go.name + ": " + audio.volume.ToString("0.##"));
+			if (audio != null) yield return Pair(k + "v", "volume " + name + ": " + audio.volume.ToString("0.##"));
 			if (Scene.Moving.Contains(go.name)) yield return Pair(k + "m", "moved " + go.name + " to " + Where(go.transform));
 			if (Scene.Scaling.Contains(go.name)) yield return Pair(k + "s", "scaled " + go.name + " to " + go.transform.localScale);
 		}

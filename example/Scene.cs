@@ -80,7 +80,8 @@ BallParticles2 BallParticles3 BallParticles4 FirstHelpObject LogoutButton2 HardB
 DataNotRetrive VisibalGamename NextButton PrevButton Friend PRIDALINMoreBtn2 CoinScreenBack";
 
 	/// <summary>Screens whose position and popups whose scale the start prints when they change.</summary>
-	public static readonly string[] Moving = { "HomeScreen", "MainMenu", "SettingScreen", "CoinPurchaseScreen", "FriendList", "GameOverScreen", "CoinScreen", "PlayCamera", "ShopCamera" };
+	public static readonly string[] Moving = { "HomeScreen", "MainMenu", "SettingScreen", "CoinPurchaseScreen", "FriendList", "GameOverScreen", "CoinScreen", "PlayCamera", "ShopCamera",
+		"Shadow0", "Shadow1", "Shadow2", "Shadow3", "Shadow4" };
 	public static readonly string[] Scaling = { "BugImage", "BasketText", "FlawLessText", "Powers1", "Powers2", "Powers3", "MadalDoor0", "MenuBack" };
 
 	/// <summary>Places the start names the cameras and screens by, when one stands on one of them.</summary>
@@ -108,7 +109,7 @@ DataNotRetrive VisibalGamename NextButton PrevButton Friend PRIDALINMoreBtn2 Coi
 		gc.CoinFrameAnimation = Obj("CoinFrameAnimation", typeof(FramesAnimation)).GetComponent<FramesAnimation>();
 		gc.BallPrice = new[] { 0, 500, 1000, 1500, 2000, 3000, 4000, 5000, 7500, 10000 };
 		gc.ClothPrice = Enumerable.Range(0, 17).Select(i => i * 400).ToArray();
-		gc.LevelTargrts = Enumerable.Range(0, 30).Select(i => 6 + 4 * i).ToArray();
+		gc.LevelTargrts = Enumerable.Range(0, 30).Select(i => 10 + 15 * i).ToArray();
 		Fill(gc);
 		Fill(gc.CoinFrameAnimation);
 		Transform score = gc.Scoreparent.transform;
@@ -238,6 +239,7 @@ DataNotRetrive VisibalGamename NextButton PrevButton Friend PRIDALINMoreBtn2 Coi
 		sound.SoundEffect.transform.localPosition = new Vector3(0, -2, 0);
 		Key("ShopScreenVailded").transform.localScale = new Vector3(2, 7.2f, 1);
 		Key("Hardball").transform.localPosition = new Vector3(-1.081764f, 0, -1.02839f);
+		foreach (ParticleSystem ps in Host.Objects.Select(o => o.GetComponent<ParticleSystem>()).Where(p => p != null)) ps.enableEmission = false;
 		foreach (string name in new[] { "BugImage", "Powers0", "Powers1", "Powers2", "Powers3", "BasketText", "FlawLessText" })
 			Key(name).transform.localScale = Vector3.zero;
 		foreach (string name in new[] { "Position", "Pos", "StartScreen", "PauseTarDef" })

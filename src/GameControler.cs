@@ -2006,7 +2006,7 @@ public class GameControler : MonoBehaviour {
 				golden=150;
 			}
 			
-			if(tempscore>browns && PlayerPrefsX.GetInt(CurrentGameType.ToString()+"Browns",out temphscore) && temphscore==0)
+			if(tempscore>browns && (!PlayerPrefsX.GetInt(CurrentGameType.ToString()+"Browns",out temphscore) || temphscore==0))
 			{
 				PlayerPrefsX.SetInt(CurrentGameType.ToString()+"Browns",1);
 				
@@ -2017,7 +2017,7 @@ public class GameControler : MonoBehaviour {
 				MedalShowScreen(0);
 				m1=true;
 			}
-			if(tempscore>silver && PlayerPrefsX.GetInt(CurrentGameType.ToString()+"Silver",out temphscore) && temphscore==0)
+			if(tempscore>silver && (!PlayerPrefsX.GetInt(CurrentGameType.ToString()+"Silver",out temphscore) || temphscore==0))
 			{
 				PlayerPrefsX.SetInt(CurrentGameType.ToString()+"Silver",1);
 				
@@ -2038,7 +2038,7 @@ public class GameControler : MonoBehaviour {
 				}
 				
 			}
-			if(tempscore>golden && PlayerPrefsX.GetInt(CurrentGameType.ToString()+"Golden",out temphscore) && temphscore==0)
+			if(tempscore>golden && (!PlayerPrefsX.GetInt(CurrentGameType.ToString()+"Golden",out temphscore) || temphscore==0))
 			{
 				PlayerPrefsX.SetInt(CurrentGameType.ToString()+"Golden",1);
 				// Gold also sets the silver flag, so silver cannot be awarded afterwards for the
@@ -2557,6 +2557,7 @@ public class GameControler : MonoBehaviour {
 	public void Action_UserName()
 	{
 		InputX.enabled=false;
+		StartCoroutine(TakeInput());
 	}
 	
 	private IEnumerator TakeInput() 

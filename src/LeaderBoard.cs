@@ -283,9 +283,10 @@ public class LeaderBoard : MonoBehaviour
     }
 
     /// <summary>
-    /// When a local FinalScore exists, both branches replace the local per-mode values with the
-    /// online ones; with no online score they become 0. Only when the two strings differ is the
-    /// result uploaded and a refresh scheduled two seconds later. Medals are rechecked either way.
+    /// Both branches replace the local per-mode values and FinalScore with the online ones; with no
+    /// online score they become 0, so FinalScore, which MedalCheks and sharing split, is always set.
+    /// Only when the two strings differ, or there is no online score, is the result uploaded and a
+    /// refresh scheduled two seconds later. Medals are rechecked either way.
     /// </summary>
     private void CheckFirsrtTimeLocalNetworkScore()
     {
@@ -304,14 +305,14 @@ public class LeaderBoard : MonoBehaviour
             }
         }
         
-        if (PlayerPrefsX.GetString("FinalScore", out s2))
+        PlayerPrefsX.GetString("FinalScore", out s2);
         {
             PlayerPrefsX.GetInt("Tournament", out val6);
             PlayerPrefsX.GetInt("Arcade", out val5);
             PlayerPrefsX.GetInt("Time_Attack", out val4);
             PlayerPrefsX.GetInt("Single_Ball", out val3);
 
-            if (s2 != Fbscore)
+            if (s2 != Fbscore || Fbscore == null)
             {
                 save = x[0].ToString();
                 PlayerPrefsX.SetInt("Tournament", x[0]);

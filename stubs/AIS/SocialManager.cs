@@ -60,7 +60,23 @@ namespace AIS
 			});
 		}
 
-		public void RefreshMyAndFriendsScores() { LoadFriendsData(); }
+		/// <summary>Updates the scores of the user and of the friends already loaded, in place.</summary>
+		public void RefreshMyAndFriendsScores()
+		{
+			Host.NextFrame(delegate
+			{
+				Dictionary<string, object> account = FB.IsLoggedIn ? FB.ReadAccount() : null;
+				if (account == null) return;
+				List<AISUserEnvelope> fresh = new List<AISUserEnvelope> { Envelope(account) };
+				if (account.ContainsKey("friends"))
+					foreach (object f in (List<object>)account["friends"]) fresh.Add(Envelope((Dictionary<string, object>)f));
+				foreach (AISUserEnvelope user in new List<AISUserEnvelope>(listOfFriends) { Self })
+				{
+					AISUserEnvelope now = fresh.Find(u => user != null && u.Id == user.Id);
+					if (now != null) user.Score = now.Score;
+				}
+			});
+		}
 
 		public void UploadScore(string score, Action<bool> done)
 		{
