@@ -83,7 +83,7 @@ static class Program
 				KeyCode key = (KeyCode)Enum.Parse(typeof(KeyCode), arg);
 				if (key == KeyCode.Escape && Host.Type(null)) Console.WriteLine("keyboard cancelled");
 				else Host.KeyUp(key);
-				Frame(Host.FrameCount == 0 ? TapPoint : (Vector2)Input.mousePosition, false);
+				Frame(Input.mousePosition, false);
 				break;
 			case "hit":
 			case "pass":

@@ -85,6 +85,8 @@ public class SoundConttroler : MonoBehaviour {
             SoundEffect._trans.localPosition = new Vector3(SoundEffectSave -0.45f, pos.y, pos.z);
             MusicEffect.MusicSource.volume = MusicEffectSave;
             SoundEffect.MusicSource.volume = SoundEffectSave;
+            MusicEffect.Rate = MusicEffectSave;
+            SoundEffect.Rate = SoundEffectSave;
             // Places the knobs again half a second later.
             StartCoroutine(LateReposition(MusicEffectSave, SoundEffectSave));
         }
@@ -262,6 +264,8 @@ public class SoundConttroler : MonoBehaviour {
     public void ResetAllData() {
         PlayerPrefsX.SetFloat("MusicEffect", 0.9f);
         PlayerPrefsX.SetFloat("SoundEffect", 0.9f);
+        MusicEffect.Rate = 0.9f;
+        SoundEffect.Rate = 0.9f;
         Vibration = true;
         c.a = 1f;
         VibrationButton.GetComponent<Renderer>().material.color = c;

@@ -196,7 +196,7 @@ namespace UnityEngine
 		{
 			ParameterInfo[] ps = m.GetParameters();
 			object[] args = ps.Length == 0 ? null : new[] { value == null ? (ps[0].HasDefaultValue ? ps[0].DefaultValue : null)
-				: Convert.ChangeType(value, ps[0].ParameterType) };
+				: ps[0].ParameterType.IsInstanceOfType(value) ? value : Convert.ChangeType(value, ps[0].ParameterType) };
 			object result = null;
 			Guard(() => result = m.Invoke(target, args));
 			if (result is IEnumerator && target is MonoBehaviour) StartRoutine((MonoBehaviour)target, (IEnumerator)result, null);
