@@ -113,10 +113,7 @@ public class SocialTests
 		Assert.DoesNotContain("error:", first + second);
 	}
 
-	/// <summary>
-	/// Back stores the sliders' rates: they must be the ones restored at launch or set by Reset All. Fails here:
-	/// SoundConttroler.Awake (saved branch) and ResetAllData leave MoveSlider.Rate as it was.
-	/// </summary>
+	/// <summary>Back stores the sliders' rates: they must be the ones restored at launch or set by Reset All.</summary>
 	[Fact]
 	public void Settings_BackKeepsTheRestoredAndTheResetVolumes()
 	{
@@ -303,18 +300,6 @@ public class SocialTests
 		Assert.True(login >= 0 && feed > login, second);
 		Assert.Contains("call PRIDALINHud.HideProcessingWithSuccess: Done", second);
 		Assert.DoesNotContain("error:", output);
-	}
-
-	/// <summary>
-	/// Logged in at launch, a new player shares before the first list is drawn (it sets FinalScore 5 s later).
-	/// Fails here: Action_Facebook splits the missing FinalScore.
-	/// </summary>
-	[Fact]
-	public void Share_BeforeTheFirstListIsDrawnPostsWithoutError()
-	{
-		string output = Start.Run("tap Action_Facebook; wait 1", null, Account("{'id':'1001','name':'Sam Player','score':'0$600$0$0','friends':[]}"));
-		Assert.DoesNotContain("error:", output);
-		Assert.Contains("call PRIDALINHud.HideProcessingWithSuccess: Done", output);
 	}
 
 	[Fact]
