@@ -843,6 +843,8 @@ public class GameControler : MonoBehaviour {
 				clothindex=Defaultclothindex;
 				ChangesCloth();
 			}
+			charindex=Defaultcharindex;
+			CharBodyMaterial.mainTexture=CharBodyTexture[Defaultcharindex];
 		}
 		else if(SelectMode==3)
 		{
@@ -1226,6 +1228,7 @@ public class GameControler : MonoBehaviour {
 			// Select makes the previewed choice the new default and persists it through
 			// DefaultDressCharacter. Back restores the defaults instead.
 			Defaultclothindex=clothindex;
+			Defaultcharindex=charindex;
 			CharClothChangeBtnParent.SetActive(false);
 
 			DefaultDressCharacter(2);

@@ -434,8 +434,9 @@ public class RestBall : MonoBehaviour
         }
         Animation2D.DoAnimate(Powers[RandomPowerId].transform, Vector3.one, Animation2D.AnimationMode.LocalScale,false,0,ac,0.5f);
         yield return new WaitForSeconds(6);
-        // The power ends after six seconds unless the game is over or it was already cancelled.
-        if (GameControler.gameover == false && ExtraPower)
+        // The power ends after six seconds unless the game is over or it was already cancelled. A
+        // power started after a cancel always has another id, so this timer leaves that one alone.
+        if (GameControler.gameover == false && ExtraPower && temp == RandomPowerId)
         {
             ExtraPower = false;
             Animation2D.DoAnimate(Powers[RandomPowerId].transform, Vector3.zero, Animation2D.AnimationMode.LocalScale, false, 0, ac, 0.5f);
