@@ -128,8 +128,7 @@ public class RoundTests
 		Assert.Equal(1, SavedInt(data, "Mapindex"));
 	}
 
-	// GameControler: Defaultcharindex is read at launch only and Action_Back restores ball, outfit and court but
-	// not the body: a second visit's Select puts the launch body back, and Back leaves the previewed body on.
+	// The body selected stays the default on the next visit (a second Select keeps it) and Back restores it.
 	[Fact]
 	public void Customise_SelectedBodyStaysOnNextVisit_BackRestoresIt()
 	{
@@ -406,21 +405,12 @@ public class RoundTests
 		Assert.DoesNotContain("RingFireParticles", output);
 		Clean(output);
 
-		// Arcade: the miss cancels power 1; the next power drawn repeats 1, so it becomes power 3.
-		string three = Start.Run(Round(2) + Times(3, Flawless) + Miss + Flawless + Board);
+		// Arcade: the miss cancels power 1; the next power drawn repeats 1, so it becomes power 3. Power 1's
+		// timer ends 1.5 s later and must leave power 3 on.
+		string three = Start.Run(Round(2) + Times(3, Flawless) + Miss + Flawless + "; wait 1.5" + Board);
 		Has(Nth(three, "pass DummyRing", 4), "scaled Powers3 to");
+		Assert.DoesNotContain("scaled Powers3 to (0.00, 0.00, 0.00)", three);
 		Assert.Equal(new[] { 4, 4, 6, 4, 6 }, Adds(three));
 		Clean(three);
-	}
-
-	// RestBall.RandomPower: the 6 s timer of a power that a miss cancelled still runs, and when it ends it ends
-	// whatever power is on by then. Here power 3 starts about 4 s after power 1 and is cut after about 2 s.
-	[Fact]
-	public void Powers_NewPowerLastsSixSecondsAfterMissCancelledOld()
-	{
-		string output = Start.Run(Round(2) + Times(3, Flawless) + Miss + Flawless + "; wait 1.5" + Board);
-		Has(Nth(output, "pass DummyRing", 4), "scaled Powers3 to (0.04, 0.04, 0.04)");
-		Assert.DoesNotContain("scaled Powers3 to (0.00, 0.00, 0.00)", output);
-		Assert.Equal(new[] { 4, 4, 6, 4, 6 }, Adds(output));
 	}
 }
