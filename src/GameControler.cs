@@ -556,7 +556,7 @@ public class GameControler : MonoBehaviour {
 					Debug.Log("Call 10");
 					Action_NoPopup();
 				}
-				else if(chekpointstart)
+				else if(chekpointstart || ContinueFromChekpoint)
 				{
 					//load from chekpoint
 					Debug.Log("Call 11");
