@@ -27,19 +27,6 @@ public class RoundTests
 		return Regex.Matches(output, @"text AnimationAddScore: \+ (\d+)").Select(m => int.Parse(m.Groups[1].Value)).ToArray();
 	}
 
-	// The block printed for the n-th (1-based) command equal to this one.
-	static string Nth(string output, string command, int n)
-	{
-		int at = -1;
-		for (int i = 0; i < n; i++)
-		{
-			at = output.IndexOf("> " + command + "\n", at + 1);
-			Assert.True(at >= 0, "no command " + command + " #" + n + " in:\n" + output);
-		}
-		int next = output.IndexOf("\n> ", at + 1);
-		return next < 0 ? output.Substring(at) : output.Substring(at, next - at);
-	}
-
 	static void Has(string block, params string[] lines) { foreach (string line in lines) Assert.Contains(line, block); }
 
 	static void Clean(string output) { Assert.DoesNotContain("error:", output); }
@@ -47,12 +34,7 @@ public class RoundTests
 	static string Last(string output, string start) { return output.Split('\n').Last(l => l.StartsWith(start)).TrimEnd('\r'); }
 
 	// A save folder holding these ints, as a player's earlier sessions would have left.
-	static string Folder(string ints)
-	{
-		string data = Start.NewFolder();
-		File.WriteAllText(Path.Combine(data, "PlayerPrefsX.json"), "{\"ints\":{" + ints + "},\"floats\":{},\"strings\":{}}");
-		return data;
-	}
+	static string Folder(string ints) { return Start.Saved("{'ints':{" + ints + "}}"); }
 
 	static JsonElement Saved(string data) { return JsonDocument.Parse(File.ReadAllText(Path.Combine(data, "PlayerPrefsX.json"))).RootElement; }
 
@@ -84,11 +66,11 @@ public class RoundTests
 		string data = Folder("\"BallNo7\": 1");
 		string output = Start.Run(Shop(2) + "; tap Action_BallBtn; wait 1; tap Action_BallChangeBtn_1; tap Action_BallChangeBtn_2; tap Action_BallChangeBtn_1; tap Action_BallChangeBtn_1; tap Action_Back; wait 1"
 			+ "; tap Action_BallBtn; wait 1; tap Action_BallChangeBtn_1; tap Action_BallChangeBtn_1; tap Action_BallChangeBtn_1; tap Action_Select; wait 1", data);
-		Has(Nth(output, "tap Action_BallChangeBtn_1", 1), "texture BallMainMaterial: BallTexture9", "text PriceLabel: 10000", "shown BallLockImage", "shown Action_Buy",
+		Has(Start.Nth(output, "tap Action_BallChangeBtn_1", 1), "texture BallMainMaterial: BallTexture9", "text PriceLabel: 10000", "shown BallLockImage", "shown Action_Buy",
 			"hidden Action_Select", "text PowersFeatursLabelText: Combo +4 Score energy");
-		Has(Nth(output, "tap Action_BallChangeBtn_2", 1), "texture BallMainMaterial: BallTexture0", "hidden PriceLabel", "shown Action_Select", "hidden PowersFeatursLabel");
+		Has(Start.Nth(output, "tap Action_BallChangeBtn_2", 1), "texture BallMainMaterial: BallTexture0", "hidden PriceLabel", "shown Action_Select", "hidden PowersFeatursLabel");
 		Has(Start.After(output, "tap Action_Back"), "texture BallMainMaterial: BallTexture0");
-		Has(Nth(output, "tap Action_BallChangeBtn_1", 6), "texture BallMainMaterial: BallTexture7", "hidden PriceLabel", "text PowersFeatursLabelText: Score double");
+		Has(Start.Nth(output, "tap Action_BallChangeBtn_1", 6), "texture BallMainMaterial: BallTexture7", "hidden PriceLabel", "text PowersFeatursLabelText: Score double");
 		Has(Start.After(output, "tap Action_Select"), "texture PlayingBallMaterial: BallTexture7");
 		Clean(output);
 		Assert.Equal(7, SavedInt(data, "ballindex"));
@@ -109,17 +91,17 @@ public class RoundTests
 		string[] powers = { "Combo +4 Score energy", "+3 Score energy", "Score double", "Increases the hit ratio.", "Increases the hit ratio." };
 		for (int i = 0; i < 5; i++)
 		{
-			string step = Nth(output, "tap Action_BallChangeBtn_1", i + 1);
+			string step = Start.Nth(output, "tap Action_BallChangeBtn_1", i + 1);
 			Has(step, "text PriceLabel: " + prices[i], "emission BallParticles" + (4 - i) + " on");
 			if (i == 0 || powers[i] != powers[i - 1]) Has(step, "text PowersFeatursLabelText: " + powers[i]);
 		}
-		Has(Nth(output, "tap Action_DressChangeBtn_1", 1), "texture CharTshirtMaterial: CharTshirtsTexture16", "text PriceLabel: 6400", "shown TshirtLockImage", "shown Tshirt_SleveLess0");
-		Has(Nth(output, "tap Action_DressChangeBtn_2", 2), "text PriceLabel: 400");
-		Has(Nth(output, "tap Action_DressChangeBtn_2", 3), "texture CharTshirtMaterial: CharTshirtsTexture2", "hidden TshirtLockImage");
-		Has(Nth(output, "tap Action_CharChangeBtn_1", 1), "texture CharBodyMaterial: CharBodyTexture2");
-		Has(Nth(output, "tap Action_CharChangeBtn_2", 1), "texture CharBodyMaterial: CharBodyTexture0");
-		Has(Nth(output, "tap Action_CharChangeBtn_2", 2), "texture CharBodyMaterial: CharBodyTexture1");
-		Has(Nth(output, "tap Action_Back", 2), "texture CharTshirtMaterial: CharTshirtsTexture0");
+		Has(Start.Nth(output, "tap Action_DressChangeBtn_1", 1), "texture CharTshirtMaterial: CharTshirtsTexture16", "text PriceLabel: 6400", "shown TshirtLockImage", "shown Tshirt_SleveLess0");
+		Has(Start.Nth(output, "tap Action_DressChangeBtn_2", 2), "text PriceLabel: 400");
+		Has(Start.Nth(output, "tap Action_DressChangeBtn_2", 3), "texture CharTshirtMaterial: CharTshirtsTexture2", "hidden TshirtLockImage");
+		Has(Start.Nth(output, "tap Action_CharChangeBtn_1", 1), "texture CharBodyMaterial: CharBodyTexture2");
+		Has(Start.Nth(output, "tap Action_CharChangeBtn_2", 1), "texture CharBodyMaterial: CharBodyTexture0");
+		Has(Start.Nth(output, "tap Action_CharChangeBtn_2", 2), "texture CharBodyMaterial: CharBodyTexture1");
+		Has(Start.Nth(output, "tap Action_Back", 2), "texture CharTshirtMaterial: CharTshirtsTexture0");
 		Has(Start.After(output, "tap Action_MapChangeBtn_1"), "texture MapBoard: MapImage1");
 		Has(Start.After(output, "tap Action_Select"), "shown Map1", "hidden Map0");
 		Clean(output);
@@ -150,15 +132,15 @@ public class RoundTests
 			+ "; tap Action_MapBtn; wait 1; tap Action_MapChangeBtn_2; tap Action_Buy; tap Action_Back; wait 1"
 			+ "; tap Action_CharacterBtn; wait 1; tap Action_DressChangeBtn_1; tap Action_Buy; tap Action_DressChangeBtn_1; tap Action_Buy; wait 0.5"
 			+ "; tap Action_YesPopup; wait 1; tap Action_CoinBack; wait 1", data);
-		Has(Nth(output, "tap Action_Buy", 1), "text NoofCoins: 15500", "hidden BallLockImage", "shown Action_Select", "renderer Action_M_1Earned on");
+		Has(Start.Nth(output, "tap Action_Buy", 1), "text NoofCoins: 15500", "hidden BallLockImage", "shown Action_Select", "renderer Action_M_1Earned on");
 		Has(Start.After(output, "tap Action_MapChangeBtn_2"), "text PriceLabel: 5000", "shown MapLockImage");
-		Has(Nth(output, "tap Action_Buy", 2), "text NoofCoins: 10500", "hidden MapLockImage");
-		Has(Nth(output, "tap Action_Buy", 3), "text NoofCoins: 4100", "renderer Action_M_6Earned on");
-		string tooFew = Nth(output, "tap Action_Buy", 4);
+		Has(Start.Nth(output, "tap Action_Buy", 2), "text NoofCoins: 10500", "hidden MapLockImage");
+		Has(Start.Nth(output, "tap Action_Buy", 3), "text NoofCoins: 4100", "renderer Action_M_6Earned on");
+		string tooFew = Start.Nth(output, "tap Action_Buy", 4);
 		Has(tooFew, "shown Text_Conformation2", "shown ConformationWindow");
 		Assert.DoesNotContain("NoofCoins", tooFew);
 		Has(Start.After(output, "tap Action_YesPopup"), "hidden ConformationWindow", "shown Action_CoinBack");
-		Has(Nth(output, "wait 1", 6), "moved CoinPurchaseScreen to CenterPosition");
+		Has(Start.Nth(output, "wait 1", 6), "moved CoinPurchaseScreen to CenterPosition");
 		Has(Start.After(output, "tap Action_CoinBack"), "hidden Action_CoinBack");
 		Has(Start.After(output, "wait 1"), "moved CoinPurchaseScreen to DownPosition");
 		Clean(output);
@@ -172,9 +154,9 @@ public class RoundTests
 	public void EasyHard_TogglesButtons_HardScoresThreeWithoutForceBar()
 	{
 		string output = Start.Run(Round(2, "; tap Action_Mode_TouchDown; tap Action_Mode_TouchDown; tap Action_Mode_TouchDown; wait 0.5") + Flawless + Plain);
-		Has(Nth(output, "tap Action_Mode_TouchDown", 1), "hidden EasyButton", "shown HardButton");
-		Has(Nth(output, "tap Action_Mode_TouchDown", 2), "shown EasyButton", "hidden HardButton");
-		Has(Nth(output, "tap Action_Mode_TouchDown", 3), "shown HardButton");
+		Has(Start.Nth(output, "tap Action_Mode_TouchDown", 1), "hidden EasyButton", "shown HardButton");
+		Has(Start.Nth(output, "tap Action_Mode_TouchDown", 2), "shown EasyButton", "hidden HardButton");
+		Has(Start.Nth(output, "tap Action_Mode_TouchDown", 3), "shown HardButton");
 		Assert.Equal(new[] { 5, 3 }, Adds(output));
 		Assert.DoesNotContain("shown ForceProgress", output);
 		Clean(output);
@@ -209,18 +191,18 @@ public class RoundTests
 		string output = Start.Run(Round(2) + "; swipe 300 50; wait 1; swipe 0 30; wait 1; swipe 0 100; wait 1; swipe 0 180; wait 1; hit Ground; wait 2"
 			+ "; swipe 0 180 1.5; wait 1; hit Ground; wait 2; swipe 0 180; wait 1");
 		Has(Start.After(output, "swipe 300 50"), "_CutOff ForceProgress (Instance): 0.86");
-		Assert.DoesNotContain("BallThrow", Nth(output, "wait 1", 2) + Nth(output, "wait 1", 3));
+		Assert.DoesNotContain("BallThrow", Start.Nth(output, "wait 1", 2) + Start.Nth(output, "wait 1", 3));
 		Has(Start.After(output, "swipe 0 100"), "_CutOff ForceProgress (Instance): 0.72", "color ForceProgress (Instance): (1, 0.5, 0)", "input off");
-		Has(Nth(output, "wait 1", 4), "sound BallThrow");
+		Has(Start.Nth(output, "wait 1", 4), "sound BallThrow");
 		// Not taken while the ball flies; the next ball comes at the ground (Arcade).
-		Assert.DoesNotContain("BallThrow", Nth(output, "swipe 0 180", 1) + Nth(output, "wait 1", 5));
-		Has(Nth(output, "hit Ground", 1), "text BallCounterText: 4", "_CutOff ForceProgress (Instance): 0.95", "color ForceProgress (Instance): red");
+		Assert.DoesNotContain("BallThrow", Start.Nth(output, "swipe 0 180", 1) + Start.Nth(output, "wait 1", 5));
+		Has(Start.Nth(output, "hit Ground", 1), "text BallCounterText: 4", "_CutOff ForceProgress (Instance): 0.95", "color ForceProgress (Instance): red");
 		// Held: thrown after 1 s at the strength then (1/3), before the release.
 		string held = Start.After(output, "swipe 0 180 1.5");
 		Has(held, "_CutOff ForceProgress (Instance): 0.66", "color ForceProgress (Instance): yellow");
 		Assert.Matches("moved PlayCamera to CamThrowUpPos[0-5]", held);
-		Has(Nth(output, "wait 1", 6), "sound BallThrow");
-		Has(Nth(output, "swipe 0 180", 2), "_CutOff ForceProgress (Instance): 0.5", "color ForceProgress (Instance): green");
+		Has(Start.Nth(output, "wait 1", 6), "sound BallThrow");
+		Has(Start.Nth(output, "swipe 0 180", 2), "_CutOff ForceProgress (Instance): 0.5", "color ForceProgress (Instance): green");
 		Clean(output);
 	}
 
@@ -231,10 +213,10 @@ public class RoundTests
 		string output = Start.Run(Round(2) + Flawless + Plain + Flawless);
 		Assert.Equal(new[] { 4, 2, 6 }, Adds(output));
 		Has(output, "text DispayScore: 0004", "text DispayScore: 0006", "text DispayScore: 0012", "text FlawLessBasket: 2");
-		Has(Nth(output, "pass DummyRing", 1), "scaled FlawLessText");
-		Has(Nth(output, "pass DummyRing", 2), "text NoOfBasket: 2", "scaled Powers1 to");
-		Assert.DoesNotContain("RingFireParticles", Nth(output, "pass DummyRing", 2));
-		Has(Nth(output, "pass DummyRing", 3), "emission RingFireParticles on", "sound Applouse", "vibrate");
+		Has(Start.Nth(output, "pass DummyRing", 1), "scaled FlawLessText");
+		Has(Start.Nth(output, "pass DummyRing", 2), "text NoOfBasket: 2", "scaled Powers1 to");
+		Assert.DoesNotContain("RingFireParticles", Start.Nth(output, "pass DummyRing", 2));
+		Has(Start.Nth(output, "pass DummyRing", 3), "emission RingFireParticles on", "sound Applouse", "vibrate");
 		Clean(output);
 	}
 
@@ -243,18 +225,18 @@ public class RoundTests
 	public void Miss_TakesBallBreaksFireAndPower_LastBallEndsWithWhistle()
 	{
 		string output = Start.Run(Round(2) + Times(3, Flawless) + Miss + Flawless + Times(4, Miss));
-		Has(Nth(output, "hit Ground", 4), "text BallCounterText: 4", "emission RingFireParticles off");
-		Has(Nth(output, "wait 0.5", 1), "scaled Powers1 to (0.00, 0.00, 0.00)");
+		Has(Start.Nth(output, "hit Ground", 4), "text BallCounterText: 4", "emission RingFireParticles off");
+		Has(Start.Nth(output, "wait 0.5", 1), "scaled Powers1 to (0.00, 0.00, 0.00)");
 		Assert.Equal(new[] { 4, 4, 6, 4 }, Adds(output));
-		Has(Nth(output, "hit Ground", 8), "text BallCounterText: 1");
-		Assert.DoesNotContain("Whistle", Nth(output, "hit Ground", 8));
+		Has(Start.Nth(output, "hit Ground", 8), "text BallCounterText: 1");
+		Assert.DoesNotContain("Whistle", Start.Nth(output, "hit Ground", 8));
 		Has(Start.After(output, "hit Ground"), "sound Whistle", "text BallCounterText: 0", "shown GameOverItems");
 		Clean(output);
 
 		string single = Start.Run(Round(4) + Flawless + Miss);
 		Has(Start.After(single, "tap Action_TapToPlayButton"), "text BallCounterText: 1");
-		Assert.DoesNotContain("Whistle", Nth(single, "hit Ground", 1));
-		Has(Nth(single, "hit Ground", 2), "sound Whistle", "shown GameOverItems");
+		Assert.DoesNotContain("Whistle", Start.Nth(single, "hit Ground", 1));
+		Has(Start.Nth(single, "hit Ground", 2), "sound Whistle", "shown GameOverItems");
 	}
 
 	// Job 9
@@ -321,12 +303,12 @@ public class RoundTests
 		string output = Start.Run(Round(2) + Times(56, Flawless) + Times(5, Miss) + "; tap Action_Medal_Close; wait 0.5; tap Action_Medal_Close; wait 0.5; tap Action_Medal_Close; wait 1", data);
 		Has(output, "text DispayScore: 1008");
 		string over = Start.After(output, "hit Ground");
-		string silver = Nth(output, "tap Action_Medal_Close", 1), gold = Nth(output, "tap Action_Medal_Close", 2);
+		string silver = Start.Nth(output, "tap Action_Medal_Close", 1), gold = Start.Nth(output, "tap Action_Medal_Close", 2);
 		Has(over, "text YouEarnCoins: You earn 100 Coins", "text NoofCoins: 1100", "text MedalScreenName: Arcade Cup");
 		Has(silver, "text YouEarnCoins: You earn 200 Coins", "texture MedalObject: Medals1");
 		Has(gold, "text YouEarnCoins: You earn 300 Coins", "texture MedalObject: Medals2");
 		Assert.DoesNotContain("GameOverItems", over + silver + gold);
-		Has(Nth(output, "tap Action_Medal_Close", 3), "hidden MedalScreen", "shown GameOverItems", "text TotalShot: 61");
+		Has(Start.Nth(output, "tap Action_Medal_Close", 3), "hidden MedalScreen", "shown GameOverItems", "text TotalShot: 61");
 		Clean(output);
 		Assert.Equal(1100, SavedInt(data, "money"));
 		foreach (string tier in new[] { "Browns", "Silver", "Golden" }) Assert.Equal(1, SavedInt(data, "Arcade" + tier));
@@ -337,8 +319,8 @@ public class RoundTests
 			+ "; wait 5; tap Action_Medal_Close; wait 0.5; tap Action_Medal_Close; wait 1", data);
 		Assert.Equal(132, Adds(time).Sum());
 		Has(time, "text YouEarnCoins: You earn 100 Coins", "text NoofCoins: 800");
-		Has(Nth(time, "tap Action_Medal_Close", 1), "text YouEarnCoins: You earn 200 Coins");
-		Has(Nth(time, "tap Action_Medal_Close", 2), "shown GameOverItems");
+		Has(Start.Nth(time, "tap Action_Medal_Close", 1), "text YouEarnCoins: You earn 200 Coins");
+		Has(Start.Nth(time, "tap Action_Medal_Close", 2), "shown GameOverItems");
 		Assert.DoesNotContain("300 Coins", time);
 		Assert.Equal(-1, SavedInt(data, "Time_AttackGolden"));
 		Clean(time);
@@ -353,7 +335,7 @@ public class RoundTests
 		string output = Start.Run(script);
 		Has(Start.After(output, "hit DFront"), "animation Net0: Front", "sound NetBall");
 		Assert.DoesNotContain("BallDrop", Start.After(output, "hit DFront"));
-		Has(Nth(output, "wait 0.1", 1), "sound BallDrop");
+		Has(Start.Nth(output, "wait 0.1", 1), "sound BallDrop");
 		Assert.DoesNotContain("Net", Start.After(output, "hit DBack") + Start.After(output, "wait 0.15"));
 		Has(Start.After(output, "hit DLeft"), "animation Net0: Left");
 		string[] shadow = new[] { "wait 0.8", "wait 0.2", "hit DFront" }.Select(c => Regex.Match(Start.After(output, c), @"moved Shadow4 to \(.*-218\.50.*\)").Value).ToArray();
@@ -397,10 +379,10 @@ public class RoundTests
 			+ "; swipe 0 180; wait 1; pass Up; pass DummyRing; hit Ground; wait 0.5"
 			+ "; swipe 0 180; wait 1.5; swipe 0 180; wait 1; hit BackBoard; pass Up; pass DummyRing; hit Ground; wait 6");
 		Assert.Equal(new[] { 2, 4, 4 }, Adds(output));
-		Has(Nth(output, "pass DummyRing", 2), "scaled Powers1 to");
+		Has(Start.Nth(output, "pass DummyRing", 2), "scaled Powers1 to");
 		Has(Start.After(output, "wait 1.5"), "sound BallThrow");
-		Has(Nth(output, "hit BackBoard", 2), "texture BackBorad1 (Instance): Backboardballimage1");
-		Has(Nth(output, "pass DummyRing", 3), "text TotalShot: 4");
+		Has(Start.Nth(output, "hit BackBoard", 2), "texture BackBorad1 (Instance): Backboardballimage1");
+		Has(Start.Nth(output, "pass DummyRing", 3), "text TotalShot: 4");
 		Has(Start.After(output, "wait 6"), "scaled Powers1 to (0.00, 0.00, 0.00)");
 		Assert.DoesNotContain("RingFireParticles", output);
 		Clean(output);
@@ -408,7 +390,7 @@ public class RoundTests
 		// Arcade: the miss cancels power 1; the next power drawn repeats 1, so it becomes power 3. Power 1's
 		// timer ends 1.5 s later and must leave power 3 on.
 		string three = Start.Run(Round(2) + Times(3, Flawless) + Miss + Flawless + "; wait 1.5" + Board);
-		Has(Nth(three, "pass DummyRing", 4), "scaled Powers3 to");
+		Has(Start.Nth(three, "pass DummyRing", 4), "scaled Powers3 to");
 		Assert.DoesNotContain("scaled Powers3 to (0.00, 0.00, 0.00)", three);
 		Assert.Equal(new[] { 4, 4, 6, 4, 6 }, Adds(three));
 		Clean(three);

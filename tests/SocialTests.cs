@@ -30,14 +30,6 @@ public class SocialTests
 		return settings;
 	}
 
-	/// <summary>A save folder holding these saved settings (JSON with ' for ").</summary>
-	static string Saved(string json)
-	{
-		string data = Start.NewFolder();
-		File.WriteAllText(Path.Combine(data, "PlayerPrefsX.json"), json.Replace('\'', '"'));
-		return data;
-	}
-
 	static JsonElement Prefs(string data, string kind, string key)
 	{
 		using (JsonDocument doc = JsonDocument.Parse(File.ReadAllText(Path.Combine(data, "PlayerPrefsX.json"))))
@@ -59,7 +51,7 @@ public class SocialTests
 	public void MedalWall_OpensBySwipeOrAchievementsAndShowsEachCup()
 	{
 		string output = Start.Run(Shop + "swipe 200 0; wait 2; tap Action_M_3; wait 1.5; tap Action_Medal_Close; wait 1.5; "
-			+ "tap Action_M_8; wait 1.5; tap Action_Medal_Close; wait 1.5; swipe -200 0; wait 2", Saved("{'ints':{'ArcadeBrowns':1}}"));
+			+ "tap Action_M_8; wait 1.5; tap Action_Medal_Close; wait 1.5; swipe -200 0; wait 2", Start.Saved("{'ints':{'ArcadeBrowns':1}}"));
 		Assert.Contains("renderer Action_M_3Earned on", Launch(output));
 		Assert.DoesNotContain("renderer Action_M_8Earned on", output);
 		Assert.Contains("moved ShopCamera to StartScreenMedalFacePos", Through(output, "swipe 200 0", "tap Action_M_3"));
@@ -235,7 +227,7 @@ public class SocialTests
 	public void FirstLogin_ReconcilesLocalAndOnlineScores()
 	{
 		string friend = "'friends':[{'id':'2','name':'Ann Lee','score':'50$5$60$1'}]}";
-		string differ = Saved("{'ints':{'Tournament':5,'Arcade':5,'Time_Attack':5,'Single_Ball':5},'strings':{'FinalScore':'5$5$5$5'}}");
+		string differ = Start.Saved("{'ints':{'Tournament':5,'Arcade':5,'Time_Attack':5,'Single_Ball':5},'strings':{'FinalScore':'5$5$5$5'}}");
 		string output = Start.Run("wait 6", differ, Account("{'id':'1001','name':'Sam Player','score':'55$600$0$3'," + friend));
 		Assert.Contains("upload score 55$600$0$3", output);
 		Assert.Equal(55, Prefs(differ, "ints", "Tournament").GetInt32());
@@ -243,7 +235,7 @@ public class SocialTests
 		Assert.Equal("55$600$0$3", Prefs(differ, "strings", "FinalScore").GetString());
 		Assert.DoesNotContain("error:", output);
 
-		string equal = Saved("{'ints':{'Tournament':55,'Arcade':600,'Time_Attack':0,'Single_Ball':3},'strings':{'FinalScore':'55$600$0$3'}}");
+		string equal = Start.Saved("{'ints':{'Tournament':55,'Arcade':600,'Time_Attack':0,'Single_Ball':3},'strings':{'FinalScore':'55$600$0$3'}}");
 		output = Start.Run("wait 6", equal, Account("{'id':'1001','name':'Sam Player','score':'55$600$0$3'," + friend));
 		Assert.DoesNotContain("upload score", output);
 		Assert.Contains("text Friendname: Sam\n", output);
@@ -274,7 +266,7 @@ public class SocialTests
 	[Fact]
 	public void FirstLogin_MedalFlagsFollowTheScoreThresholds()
 	{
-		string data = Saved("{'ints':{'TournamentBrowns':1,'ArcadeSilver':1,'ArcadeGolden':1},'strings':{'FinalScore':'1$1$1$1'}}");
+		string data = Start.Saved("{'ints':{'TournamentBrowns':1,'ArcadeSilver':1,'ArcadeGolden':1},'strings':{'FinalScore':'1$1$1$1'}}");
 		string output = Start.Run("wait 6", data, Account("{'id':'1001','name':'Sam Player','score':'99$499$150$1000','friends':[]}"));
 		Assert.Contains("renderer Action_M_13Earned on", Launch(output));
 		string after = Start.After(output, "wait 6");

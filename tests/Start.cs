@@ -37,6 +37,27 @@ static class Start
 		}
 	}
 
+	/// <summary>A new save folder holding these saved settings (PlayerPrefsX.json; ' stands for ").</summary>
+	public static string Saved(string json)
+	{
+		string data = NewFolder();
+		File.WriteAllText(Path.Combine(data, "PlayerPrefsX.json"), json.Replace('\'', '"'));
+		return data;
+	}
+
+	/// <summary>The lines the start printed for the n-th (from 1) command that is exactly this line.</summary>
+	public static string Nth(string output, string command, int n = 1)
+	{
+		int at = -1;
+		for (int i = 0; i < n; i++)
+		{
+			at = output.IndexOf("> " + command + "\n", at + 1);
+			if (at < 0) throw new ArgumentException("no command " + command + " #" + n + " in:\n" + output);
+		}
+		int next = output.IndexOf("\n> ", at + 1);
+		return next < 0 ? output.Substring(at) : output.Substring(at, next - at);
+	}
+
 	/// <summary>The lines the start printed for the command that begins with this text (the last such one).</summary>
 	public static string After(string output, string command)
 	{
