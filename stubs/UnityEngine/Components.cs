@@ -60,7 +60,7 @@ namespace UnityEngine
 		public int height { get; protected set; }
 	}
 
-	public enum TextureFormat { RGBA32, ARGB32, RGB24, DXT1, DXT5 }
+	public enum TextureFormat { RGBA32, DXT1 }
 
 	/// <summary>RGBA pixels; PNG decoding and encoding are handed to StbImageSharp and StbImageWriteSharp.</summary>
 	public class Texture2D : Texture
@@ -110,15 +110,12 @@ namespace UnityEngine
 		readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
 		public bool applyRootMotion;
 		public void SetBool(string parameter, bool value) { bools[parameter] = value; }
-		public bool GetBool(string parameter) { bool v; return bools.TryGetValue(parameter, out v) && v; }
 	}
 
 	public class Animation : Behaviour
 	{
-		public string playing;
 		public bool Play(string clip)
 		{
-			playing = clip;
 			Host.Record("animation " + name + ": " + clip);
 			return true;
 		}
@@ -133,11 +130,9 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public float volume = 1;
-		public bool isPlaying { get; private set; }
-
-		public void Play() { isPlaying = true; Host.Record("play " + name + ": " + (clip == null ? "nothing" : clip.name)); }
-		public void Pause() { isPlaying = false; Host.Record("pause " + name); }
-		public void Stop() { isPlaying = false; Host.Record("stop " + name); }
+		public void Play() { Host.Record("play " + name + ": " + (clip == null ? "nothing" : clip.name)); }
+		public void Pause() { Host.Record("pause " + name); }
+		public void Stop() { Host.Record("stop " + name); }
 		public void PlayOneShot(AudioClip shot) { if (shot != null) Host.Record("sound " + shot.name); }
 	}
 
@@ -159,7 +154,6 @@ namespace UnityEngine
 	public class Collider : Component
 	{
 		public bool enabled = true;
-		public bool isTrigger;
 	}
 
 	public class Collision

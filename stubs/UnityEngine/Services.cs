@@ -66,7 +66,7 @@ namespace UnityEngine
 		}
 	}
 
-	public enum KeyCode { None, Escape, Return, Space, Backspace, Menu }
+	public enum KeyCode { None, Escape }
 
 	public static class Input
 	{
