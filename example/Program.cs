@@ -149,6 +149,7 @@ static class Program
 			string old;
 			bool known = shown.TryGetValue(s.Key, out old);
 			if (print && known && old != s.Value) Console.WriteLine(s.Value);
+			// A material made since (a renderer's own copy) shows where it differs from a blank one.
 			else if (print && !known && s.Key.StartsWith("m") && !s.Value.EndsWith(": white") && !s.Value.EndsWith(": 0")) Console.WriteLine(s.Value);
 			shown[s.Key] = s.Value;
 		}
@@ -187,8 +188,7 @@ static class Program
 			if (m.name == "" || (launched && m.name.StartsWith("CoinFrameAnimation"))) continue;
 			yield return Pair(k + "t", "texture " + m.name + ": " + (m.mainTexture == null ? "none" : m.mainTexture.name));
 			yield return Pair(k + "c", "color " + m.name + ": " + Name(m.color));
-			foreach (string f in new[] { "_CutOff" })
-				yield return Pair(k + f, f + " " + m.name + ": " + m.GetFloat(f).ToString("0.##"));
+			yield return Pair(k + "f", "_CutOff " + m.name + ": " + m.GetFloat("_CutOff").ToString("0.##"));
 		}
 		yield return Pair("input", "input " + (InputX.enabled ? "on" : "off"));
 	}

@@ -104,13 +104,12 @@ DataNotRetrive VisibalGamename NextButton PrevButton Friend PRIDALINMoreBtn2 Coi
 		gc.UICAM = ui;
 		gc.UICAM2 = shop.GetComponent<Camera>();
 		gc.ServicePlay = play;
-		gc.UICAMINSTANCE = ui;
 		gc.FriendList = Obj("FriendList");
 		gc.CoinFrameAnimation = Obj("CoinFrameAnimation", typeof(FramesAnimation)).GetComponent<FramesAnimation>();
 		gc.BallPrice = new[] { 0, 500, 1000, 1500, 2000, 3000, 4000, 5000, 7500, 10000 };
 		gc.ClothPrice = Enumerable.Range(0, 17).Select(i => i * 400).ToArray();
 		gc.LevelTargrts = Enumerable.Range(0, 30).Select(i => 10 + 15 * i).ToArray();
-		Fill(gc);
+		Fill(gc, "UICAMINSTANCE");
 		Fill(gc.CoinFrameAnimation);
 		Transform score = gc.Scoreparent.transform;
 		Obj("AnimationAddScore", typeof(TextMesh)).transform.parent = score;
@@ -135,8 +134,7 @@ DataNotRetrive VisibalGamename NextButton PrevButton Friend PRIDALINMoreBtn2 Coi
 		service.Orange = new Color(1, 0.5f, 0);
 		service.BallArray = new GameObject[5];
 		service.BallTargets = new EditorPridict[6];
-		service.g = play;
-		Fill(service);
+		Fill(service, "g");
 		Vector3 ring = new Vector3(0, -208, 12);
 		for (int i = 0; i < 6; i++)
 		{
@@ -155,7 +153,6 @@ DataNotRetrive VisibalGamename NextButton PrevButton Friend PRIDALINMoreBtn2 Coi
 			target.ENDPOINT.position = ring;
 			service.BallTargets[i] = target;
 		}
-		service.g = null;
 		service.PlayerDrebalingPos.position = new Vector3(0, -214, -30);
 		service.CamWithBallIdealPos.position = new Vector3(0, -212, -35);
 		service.RestrictAreaObject.position = new Vector3(0, 3.1f, 0);
@@ -196,8 +193,7 @@ DataNotRetrive VisibalGamename NextButton PrevButton Friend PRIDALINMoreBtn2 Coi
 		sound.SoundEffect = Slider("SoundSlider", ui, sound.OtherSound);
 		Fill(sound);
 
-		GameObject board2 = Obj("LeaderBoard", typeof(LeaderBoard));
-		LeaderBoard leaders = board2.GetComponent<LeaderBoard>();
+		LeaderBoard leaders = Obj("LeaderBoard", typeof(LeaderBoard)).GetComponent<LeaderBoard>();
 		leaders.Friend = Obj("Friend");
 		foreach (string part in new[] { "Friendname", "FriendPhoto", "Score" })
 			Obj(part, part == "FriendPhoto" ? new Type[0] : new[] { typeof(TextMesh) }).transform.parent = leaders.Friend.transform;
@@ -242,7 +238,7 @@ DataNotRetrive VisibalGamename NextButton PrevButton Friend PRIDALINMoreBtn2 Coi
 		foreach (ParticleSystem ps in Host.Objects.Select(o => o.GetComponent<ParticleSystem>()).Where(p => p != null)) ps.enableEmission = false;
 		foreach (string name in new[] { "BugImage", "Powers0", "Powers1", "Powers2", "Powers3", "BasketText", "FlawLessText" })
 			Key(name).transform.localScale = Vector3.zero;
-		foreach (string name in new[] { "Position", "Pos", "StartScreen", "PauseTarDef" })
+		foreach (string name in new[] { "Pos", "StartScreen", "PauseTarDef" })
 			Anchors.AddRange(made.Where(m => m.Key.Contains(name) && m.Value.GetComponent<Renderer>() == null).Select(m => m.Value.transform));
 	}
 
@@ -282,13 +278,13 @@ DataNotRetrive VisibalGamename NextButton PrevButton Friend PRIDALINMoreBtn2 Coi
 		return slider;
 	}
 
-	/// <summary>Fills every public field of a script that the scene left empty.</summary>
-	static void Fill(Component c)
+	/// <summary>Fills every public field of a script that the scene left empty, but those the code sets itself (leave).</summary>
+	static void Fill(Component c, params string[] leave)
 	{
 		foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
 		{
 			object value = f.GetValue(c);
-			if (f.DeclaringType.Namespace == "UnityEngine" || (value != null && !(value is Array && ((Array)value).Length == 0))) continue;
+			if (leave.Contains(f.Name) || f.DeclaringType.Namespace == "UnityEngine" || (value != null && !(value is Array && ((Array)value).Length == 0))) continue;
 			value = Make(f.FieldType, f.Name);
 			if (value != null) f.SetValue(c, value);
 		}
