@@ -54,7 +54,8 @@ namespace UnityEngine
 			List<MonoBehaviour> scripts = Live<MonoBehaviour>().Where(s => s.enabled).ToList();
 			foreach (MonoBehaviour s in scripts)
 				if (started.Add(s)) Send(s, "Start");
-			foreach (MonoBehaviour s in scripts) Send(s, "Update");
+			// A script that an earlier one turned off this frame is skipped, as in Unity.
+			foreach (MonoBehaviour s in scripts) if (s.enabled && s.gameObject.activeInHierarchy) Send(s, "Update");
 			foreach (Action a in nextFrame.ToList()) { nextFrame.Remove(a); Guard(a); }
 			foreach (Timer t in timers.Where(t => t.at <= time).OrderBy(t => t.at).ToList())
 			{
@@ -67,7 +68,7 @@ namespace UnityEngine
 			foreach (Coroutine c in routines.ToList())
 				if (!c.done && c.resumeAt <= time && (!(c.waitFor is WWW) || ((WWW)c.waitFor).isDone)) Advance(c);
 			routines.RemoveAll(c => c.done);
-			foreach (MonoBehaviour s in scripts) Send(s, "LateUpdate");
+			foreach (MonoBehaviour s in scripts) if (s.enabled && s.gameObject.activeInHierarchy) Send(s, "LateUpdate");
 			if (frames++ == 0)
 				foreach (MonoBehaviour s in Live<MonoBehaviour>().ToList()) Send(s, "OnApplicationPause", false);
 			wasHeld = held;
