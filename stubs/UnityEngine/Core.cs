@@ -197,7 +197,6 @@ namespace UnityEngine
 		internal MonoBehaviour owner;
 		internal string name;
 		internal IEnumerator routine;
-		internal object waitFor;
 		internal double resumeAt;
 		internal bool done;
 	}

@@ -66,11 +66,11 @@ namespace UnityEngine
 				else Call(t.owner, m, null);
 			}
 			foreach (Coroutine c in routines.ToList())
-				if (!c.done && c.resumeAt <= time && (!(c.waitFor is WWW) || ((WWW)c.waitFor).isDone)) Advance(c);
+				if (!c.done && c.resumeAt <= time) Advance(c);
 			routines.RemoveAll(c => c.done);
 			foreach (MonoBehaviour s in scripts) if (s.enabled && s.gameObject.activeInHierarchy) Send(s, "LateUpdate");
 			if (frames++ == 0)
-				foreach (MonoBehaviour s in Live<MonoBehaviour>().ToList()) Send(s, "OnApplicationPause", false);
+				foreach (MonoBehaviour s in Live<MonoBehaviour>()) Send(s, "OnApplicationPause", false);
 			wasHeld = held;
 			keysUp.Clear();
 		}
@@ -82,7 +82,7 @@ namespace UnityEngine
 		/// <summary>The app goes to the background (true) or comes back (false).</summary>
 		public static void Pause(bool paused)
 		{
-			foreach (MonoBehaviour s in Live<MonoBehaviour>().ToList()) Send(s, "OnApplicationPause", paused);
+			foreach (MonoBehaviour s in Live<MonoBehaviour>()) Send(s, "OnApplicationPause", paused);
 		}
 
 		/// <summary>Types into the open on-screen keyboard and closes it; null cancels it.</summary>
@@ -168,9 +168,8 @@ namespace UnityEngine
 			bool more = false;
 			Guard(() => more = c.routine.MoveNext());
 			if (!more) { c.done = true; return; }
-			object y = c.routine.Current;
-			c.waitFor = y;
-			WaitForSeconds w = y as WaitForSeconds;
+			// A WWW has its answer at once, so it waits a frame like null or 0.
+			WaitForSeconds w = c.routine.Current as WaitForSeconds;
 			c.resumeAt = w != null ? time + w.seconds : time + 1e-9;
 		}
 

@@ -105,7 +105,6 @@ namespace UnityEngine
 		public readonly string url;
 		public byte[] bytes { get; private set; }
 		public string error { get; private set; }
-		public bool isDone { get { return true; } }
 
 		public WWW(string url)
 		{
