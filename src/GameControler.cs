@@ -2609,7 +2609,7 @@ public class GameControler : MonoBehaviour {
 	
 	IEnumerator UserImage()
 	{
-		// The profile picture is fetched by the logged-in user id. It is shown, then appended as
+		// The profile picture is fetched by the logged-in user id. It is shown, then written as
 		// PNG to Photo.png in persistent data.
 		WWW url=new WWW("https://graph.facebook.com/"+FB.UserId.ToString()+"/picture?type=large");
 		Texture2D textFb2=new Texture2D(128,128,TextureFormat.DXT1,false);
@@ -2617,7 +2617,7 @@ public class GameControler : MonoBehaviour {
 		url.LoadImageIntoTexture(textFb2);
 		UserPhoto.GetComponent<Renderer>().material.mainTexture=textFb2;
 		
-		FileStream fs = new FileStream(Application.persistentDataPath + "/Photo.png",FileMode.Append);
+		FileStream fs = new FileStream(Application.persistentDataPath + "/Photo.png",FileMode.Create);
 		var bw = new BinaryWriter(fs);
 		bw.Write(textFb2.EncodeToPNG());
 		bw.Flush();
@@ -2946,7 +2946,7 @@ public class GameControler : MonoBehaviour {
 			FB.Feed( "", finallink, "Real BasketBall Mania",
 
 			        "My Score:".TranslateIfAvailable()
-			        +"Tournament".TranslateIfAvailable()+" - "+temp[0]+"\n"+"Arcade".TranslateIfAvailable()+" - "+temp[1]+"\n"+"Time Attack".TranslateIfAvailable()+" - "+temp[2]+"\n"+"Singal Ball".TranslateIfAvailable()+" - "+temp[3],
+			        +"Tournament".TranslateIfAvailable()+" - "+temp[0]+"\n"+"Arcade".TranslateIfAvailable()+" - "+temp[1]+"\n"+"Time Attack".TranslateIfAvailable()+" - "+temp[2]+"\n"+"Single Ball".TranslateIfAvailable()+" - "+temp[3],
 				
 				"Slam Dunk !!! On your face. Challange my score if you can !!".TranslateIfAvailable(), 
 				"", 

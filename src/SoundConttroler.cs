@@ -50,6 +50,7 @@ public class SoundConttroler : MonoBehaviour {
         else if (SoundSet == 2) {    //Sound Off
             Sound = false;
             AdsBackground.Pause();
+            SoundButton.GetComponent<Renderer>().sharedMaterial.mainTexture = SoundOff;
             PRIDALINPromotionExtraConfig.Instance.SetConfig(SelectBtnClick, 0);
         }
         Vector3 pos;

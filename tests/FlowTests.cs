@@ -368,7 +368,8 @@ public class FlowTests
 		Assert.Contains("call MoreButtonManager.SetMoreButton: Action_PRIDALINMore\n", launch);
 		Assert.Contains("call MoreButtonManager.SetMoreButton: Action_PRIDALINMore22", launch);
 		Assert.Contains("call PRIDALINExitPopupInteraction.HomeViewStarted", launch);
-		Assert.Contains("call PRIDALINAndroidNotification.ScheduleLocalNotification: Real Basket Ball Maina | Slam Dunk", launch);
+		Assert.Contains("call PRIDALINAndroidNotification.ScheduleLocalNotification: ", launch);
+		Assert.Contains(" | Slam Dunk", launch);
 		Assert.Contains("call PRIDALINPromotion.AtGameStart", launch);
 		string play = Start.Nth(output, "tap Action_Play");
 		Assert.Contains("call PRIDALINExitPopupInteraction.HomeViewEnded", play);

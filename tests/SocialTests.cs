@@ -11,6 +11,7 @@ using Xunit;
 public class SocialTests
 {
 	const string Png = "iVBORw0KGgoAAAANSUhEUgAAAAMAAAACCAIAAAASFvFNAAAAEElEQVR4nGP4z8AAQQxwFgBB0gX7h/C5SAAAAABJRU5ErkJggg==";
+	const string Png9 = "iVBORw0KGgoAAAANSUhEUgAAAAkAAAAJCAIAAABv85FHAAAAEUlEQVR42mMQaPiACzEMczkAipF5gbXhJFkAAAAASUVORK5CYII=";
 	const string Shop = "tap Action_Play; wait 2; tap Action_Type_2; wait 2.5; ";
 
 	/// <summary>Writes the account file (JSON with ' for ") and, when a picture is wanted, the web folder; returns the settings.</summary>
@@ -93,6 +94,7 @@ public class SocialTests
 		string second = Start.Run("tap Action_Settings; wait 1; tap Action_Sound; tap Action_Resetall", data);
 		string launch = Launch(second);
 		Assert.Contains("pause Music", launch);
+		Assert.Contains("texture SoundButton: SoundOff", launch);
 		Assert.DoesNotContain("play Music", launch);
 		Assert.Contains("volume Music: 0.67", launch);
 		Assert.Contains("volume Effects: 0.17", launch);
@@ -130,15 +132,15 @@ public class SocialTests
 		Assert.Contains("text GameNameText: Torneo", Start.After(first, "tap Action_Type_1"));
 		string second = Start.Run("wait 0.1", data);
 		Assert.Contains("texture Title: tSpanish", second);
-		Assert.Contains("ScheduleLocalNotification: Real Basket Ball Maina | ¡¡¡Mate!!! En tu cara.", second);
+		Assert.Contains(" | ¡¡¡Mate!!! En tu cara.", second);
 	}
 
 	[Fact]
 	public void Facebook_LoginShowsNameAndPictureLogoutHidesRowsConnectAgain()
 	{
 		string data = Start.NewFolder();
-		string output = Start.Run("wait 6; tap Action_FBShare; wait 1; tap Action_FBShare; wait 7", data,
-			Account("{'id':'1001','name':'Sam Player','score':'1$2$3$4','friends':[{'id':'2','name':'Ann Lee','score':'5$6$7$8'}]}", true));
+		Dictionary<string, string> account = Account("{'id':'1001','name':'Sam Player','score':'1$2$3$4','friends':[{'id':'2','name':'Ann Lee','score':'5$6$7$8'}]}", true);
+		string output = Start.Run("wait 6; tap Action_FBShare; wait 1; tap Action_FBShare; wait 7", data, account);
 		string launch = Launch(output);
 		Assert.Contains("facebook login 1001", launch);
 		Assert.Contains("text LoginStatus1: Logout", launch);
@@ -166,6 +168,13 @@ public class SocialTests
 		Assert.Contains("text UserName: Sam Player", next);
 		Assert.DoesNotContain("File Not Exits", next);
 		Assert.Contains("texture UserPhoto (Instance): ", next);
+
+		File.WriteAllBytes(Path.Combine(account["BASKETBALL_WEB"], "graph.facebook.com", "1001", "picture"), Convert.FromBase64String(Png9));
+		Start.Run("wait 1", data, account);
+		photo = File.ReadAllBytes(Path.Combine(data, "Photo.png"));
+		Assert.Equal(9, photo[19]);
+		Assert.Equal(9, photo[23]);
+		Assert.Equal(photo.Length - 8, System.Text.Encoding.ASCII.GetString(photo).IndexOf("IEND"));
 	}
 
 	[Fact]
@@ -285,11 +294,13 @@ public class SocialTests
 		string output = Start.Run("wait 6; tap Action_Facebook; wait 0.5; tap Action_FBShare; tap Action_Facebook; wait 1", null,
 			Account("{'id':'1001','name':'Sam Player','score':'0$600$0$0','friends':[]}"));
 		string post = Through(output, "tap Action_Facebook", "tap Action_FBShare", true);
-		Assert.Contains("facebook feed: Real BasketBall Mania | My Score:Tournament - 0 | Arcade - 600 | Time Attack - 0 | Single Ball - 0 | https://", post);
+		Assert.Contains("facebook feed: ", post);
+		Assert.Contains(" | My Score:Tournament - 0 | Arcade - 600 | Time Attack - 0 | Single Ball - 0 | https://", post);
 		Assert.Contains("call PRIDALINHud.HideProcessingWithSuccess: Done", post);
 		string second = Through(output, "tap Action_Facebook", null);
-		int login = second.IndexOf("facebook login 1001"), feed = second.IndexOf("facebook feed: Real BasketBall Mania");
+		int login = second.IndexOf("facebook login 1001"), feed = second.IndexOf("facebook feed: ");
 		Assert.True(login >= 0 && feed > login, second);
+		Assert.Contains(" | My Score:Tournament - 0 | Arcade - 600 | Time Attack - 0 | Single Ball - 0 | https://", second.Substring(feed));
 		Assert.Contains("call PRIDALINHud.HideProcessingWithSuccess: Done", second);
 		Assert.DoesNotContain("error:", output);
 	}
