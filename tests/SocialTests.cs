@@ -293,14 +293,14 @@ public class SocialTests
 	{
 		string output = Start.Run("wait 6; tap Action_Facebook; wait 0.5; tap Action_FBShare; tap Action_Facebook; wait 1", null,
 			Account("{'id':'1001','name':'Sam Player','score':'0$600$0$0','friends':[]}"));
-		string post = Through(output, "tap Action_Facebook", "tap Action_FBShare", true);
+		string post = Through(output, "tap Action_Facebook", "tap Action_FBShare", true), scores = " | My Score:Tournament - 0 | Arcade - 600 | Time Attack - 0 | Single Ball - 0 | https://";
 		Assert.Contains("facebook feed: ", post);
-		Assert.Contains(" | My Score:Tournament - 0 | Arcade - 600 | Time Attack - 0 | Single Ball - 0 | https://", post);
+		Assert.Contains(scores, post);
 		Assert.Contains("call PRIDALINHud.HideProcessingWithSuccess: Done", post);
 		string second = Through(output, "tap Action_Facebook", null);
 		int login = second.IndexOf("facebook login 1001"), feed = second.IndexOf("facebook feed: ");
 		Assert.True(login >= 0 && feed > login, second);
-		Assert.Contains(" | My Score:Tournament - 0 | Arcade - 600 | Time Attack - 0 | Single Ball - 0 | https://", second.Substring(feed));
+		Assert.Contains(scores, second.Substring(feed));
 		Assert.Contains("call PRIDALINHud.HideProcessingWithSuccess: Done", second);
 		Assert.DoesNotContain("error:", output);
 	}
