@@ -1299,8 +1299,8 @@ public class GameControler : MonoBehaviour {
 			temppos.y-=2f;
 			Animation2D.DoAnimate(CoinScreen.transform, temppos, Animation2D.AnimationMode.LocalPosition, false, 0.0f , POPUPCurve,0.2f,Vector3.one);
 		}
-		LoginStatus1.text.TranslateIfAvailable();
-		LoginStatus2.text.TranslateIfAvailable();
+		LoginStatus1.text=LoginStatus1.text.TranslateIfAvailable();
+		LoginStatus2.text=LoginStatus2.text.TranslateIfAvailable();
 		Background.SetActive(true);
 		StartCoroutine(OpenInput(1f));
 		Animation2D.DoAnimate(HomeScreen.transform, CenterPosition.position, Animation2D.AnimationMode.Position, false, 0.5f , POPUPCurve2,0.5f,Vector3.one);
@@ -1340,8 +1340,8 @@ public class GameControler : MonoBehaviour {
 			temppos.y-=2f;
 			Animation2D.DoAnimate(CoinScreen.transform, temppos, Animation2D.AnimationMode.LocalPosition, false, 0.0f , POPUPCurve,0.2f,Vector3.one);
 		}
-		LoginStatus1.text.TranslateIfAvailable();
-		LoginStatus2.text.TranslateIfAvailable();
+		LoginStatus1.text=LoginStatus1.text.TranslateIfAvailable();
+		LoginStatus2.text=LoginStatus2.text.TranslateIfAvailable();
 		
 		SoundConttroler.Instance.PlaySelectButton();
 		StartCoroutine(OpenInput(1f));
@@ -2473,6 +2473,7 @@ public class GameControler : MonoBehaviour {
 		}
 		if(RemoveChekpoint)
 		{
+			ChekPoint=0;
 			PlayerPrefsX.SetInt("ChekPoint",0);
 			PlayerPrefsX.SetInt("lastScore",0);
 			PlayerPrefsX.Save();
@@ -2504,6 +2505,7 @@ public class GameControler : MonoBehaviour {
 		// restarts at level 1.
 		if(ContinueFromChekpoint)
 		{
+			ChekPoint=0;
 			PlayerPrefsX.SetInt("ChekPoint",0);
 			PlayerPrefsX.SetInt("lastScore",0);
 			PlayerPrefsX.Save();
@@ -2662,7 +2664,7 @@ public class GameControler : MonoBehaviour {
 		SoundConttroler.Instance.PlaySelectButton();
 		coinpurchase=true;
 		CoinScreenBack.SetActive(true);
-		LoginStatus1.text.TranslateIfAvailable();
+		LoginStatus1.text=LoginStatus1.text.TranslateIfAvailable();
 		Animation2D.DoAnimate(CoinPurchaseScreen.transform, CenterPosition.position, Animation2D.AnimationMode.Position, false, 0f , POPUPCurve2,0.5f,Vector3.one);
 		StartCoroutine(OpenInput(0.5f));
 		Animation2D.DoAnimate(HomeScreen.transform, DownPosition.position, Animation2D.AnimationMode.Position, false, 0f , POPUPCurve2,0.5f,Vector3.one);
@@ -2734,7 +2736,7 @@ public class GameControler : MonoBehaviour {
 	public void Action_Friend_Close()
 	{
 		PRIDALINExitPopupInteraction.HomeViewStarted();
-		Home=false;
+		Home=true;
 		SoundConttroler.Instance.PlaySelectButton();
 		Animation2D.DoAnimate(HomeScreen.transform, CenterPosition.position, Animation2D.AnimationMode.Position, false, 0f , POPUPCurve2,0.5f,Vector3.one);
 		Animation2D.DoAnimate(FriendList.transform, DownPosition.position, Animation2D.AnimationMode.Position, false, 0f , POPUPCurve2,0.5f,Vector3.one);
@@ -2772,7 +2774,7 @@ public class GameControler : MonoBehaviour {
 			coinpurchase=false;
 			shopFromChekPoint=false;
 			CoinScreenBack.SetActive(false);
-			LoginStatus1.text.TranslateIfAvailable();
+			LoginStatus1.text=LoginStatus1.text.TranslateIfAvailable();
 			
 			Animation2D.DoAnimate(CoinPurchaseScreen.transform, DownPosition.position, Animation2D.AnimationMode.Position, false, 0f , POPUPCurve,0.5f,Vector3.one);
 			StartCoroutine(OpenInput(0.5f));
@@ -2902,8 +2904,8 @@ public class GameControler : MonoBehaviour {
 			PlayerPrefsX.GetString("FinalScore",out tempscore);
 			string[] temp=new string[4];
 			// The stored final score is expected as four '$'-separated parts in the order
-			// Tournament, Arcade, Time Attack, Single Ball.
-			temp=tempscore.Split('$');
+			// Tournament, Arcade, Time Attack, Single Ball; a player with none yet has zeros.
+			temp=(tempscore ?? "0$0$0$0").Split('$');
 			
 			string finallink=link;
 			FB.Feed( "", finallink, "Real BasketBall Mania",
@@ -2940,7 +2942,7 @@ public class GameControler : MonoBehaviour {
 			string tempscore;
 			PlayerPrefsX.GetString("FinalScore",out tempscore);
 			string[] temp=new string[4];
-			temp=tempscore.Split('$');
+			temp=(tempscore ?? "0$0$0$0").Split('$');
 			
 			string finallink=link;
 			FB.Feed( "", finallink, "Real BasketBall Mania",

@@ -252,8 +252,8 @@ public class LeaderBoard : MonoBehaviour
     }
 
     /// <summary>
-    /// Orders by column k with the highest first. Every score must parse as an int at field k, or
-    /// int.Parse throws.
+    /// Orders by column k with the highest first. A missing score counts as 0 in every mode; any
+    /// other must parse as an int at field k, or int.Parse throws.
     /// </summary>
     private void Sort(int k)
     {
@@ -264,9 +264,9 @@ public class LeaderBoard : MonoBehaviour
         {
             for (int j = 0; j < FriendList.Count; j++)
             {
-                string st = FriendList[i].Score;
+                string st = FriendList[i].Score ?? "0$0$0$0";
                 tmpScore1 = st.Split('$');
-                string st2 = FriendList[j].Score;
+                string st2 = FriendList[j].Score ?? "0$0$0$0";
                 tmpScore2 = st2.Split('$');
                 int x = int.Parse(tmpScore1[k]);
                 int y = int.Parse(tmpScore2[k]);
@@ -283,10 +283,11 @@ public class LeaderBoard : MonoBehaviour
     }
 
     /// <summary>
-    /// Both branches replace the local per-mode values and FinalScore with the online ones; with no
-    /// online score they become 0, so FinalScore, which MedalCheks and sharing split, is always set.
-    /// Only when the two strings differ, or there is no online score, is the result uploaded and a
-    /// refresh scheduled two seconds later. Medals are rechecked either way.
+    /// When the two strings differ, or there is no online score, each mode keeps the higher of the
+    /// local and the online value (no online score counts as 0); the result becomes the local values
+    /// and FinalScore, is uploaded, and a refresh is scheduled two seconds later. Otherwise the
+    /// online values are kept. FinalScore, which MedalCheks and sharing split, is always set, and
+    /// medals are rechecked either way.
     /// </summary>
     private void CheckFirsrtTimeLocalNetworkScore()
     {
@@ -314,6 +315,10 @@ public class LeaderBoard : MonoBehaviour
 
             if (s2 != Fbscore || Fbscore == null)
             {
+                x[0] = Math.Max(x[0], val6);
+                x[1] = Math.Max(x[1], val5);
+                x[2] = Math.Max(x[2], val4);
+                x[3] = Math.Max(x[3], val3);
                 save = x[0].ToString();
                 PlayerPrefsX.SetInt("Tournament", x[0]);
                 save += "$" + x[1].ToString();    

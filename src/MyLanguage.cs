@@ -18,6 +18,7 @@ public class MyLanguage : MonoBehaviour {
     tHindi,
     tGerman;
     public string CurrentLaun;
+    System.Action onLanguageChanged;
     void Awake()
     {
         // Runs before CurrentLaun is read from the controller, so it uses the value the field
@@ -31,13 +32,19 @@ public class MyLanguage : MonoBehaviour {
         CurrentLaun = AISLocalizationController.GetSelectedLanguage.ToString();
         change();
         
-        // Reapplies the texture every time the selected language changes.
-        AISLocalizationController.Instance.languageChanged += delegate {
+        // Reapplies the texture every time the selected language changes, until OnDestroy.
+        onLanguageChanged = delegate {
             CurrentLaun = AISLocalizationController.GetSelectedLanguage.ToString();
             change();
         };
+        AISLocalizationController.Instance.languageChanged += onLanguageChanged;
         
        
+    }
+    
+    void OnDestroy()
+    {
+        AISLocalizationController.Instance.languageChanged -= onLanguageChanged;
     }
     
     // Update is called once per frame

@@ -210,7 +210,7 @@ public class RestBall : MonoBehaviour
         {
             // A basket counts only when the trail holds "UP"; any other path through DummyRing
             // scores nothing.
-            if (HitInformation.Contains("UP"))
+            if (HitInformation != null && HitInformation.Contains("UP"))
             {
                 int newInGoal =ballno;
                 // Slots fill in order 0, 1, 2; once full they shift left so the array always holds
@@ -297,14 +297,14 @@ public class RestBall : MonoBehaviour
     {
         if(isbasket)
         {
-            // a == 1 pauses: text animations and all coroutines on this object stop; any other
-            // value restarts the hide timer.
+            // a == 1 pauses: text animations and the hide timer stop; any other value restarts the
+            // hide timer.
             if(a==1)
             {
                 frompause=true;
                 Animation2D.StopAndRemoveAllAnimations(FlawLessText);
                 Animation2D.StopAndRemoveAllAnimations(BasketText);
-                StopAllCoroutines();
+                StopCoroutine("StopFlawLessAnimation");
             }
             else
             {

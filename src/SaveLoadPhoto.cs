@@ -45,10 +45,12 @@ public class SaveLoadPhoto : MonoBehaviour
 		// The cast needs the material's main texture to be a readable Texture2D, or EncodeToPNG
 		// cannot run.
 		Texture2D photo = (Texture2D)MyPhoto.GetComponent<Renderer>().material.mainTexture;
-		// FileMode.Create overwrites the saved photo each time.
+		// FileMode.Create overwrites the saved photo each time. The PNG is made first, so a texture
+		// that cannot be encoded leaves the saved photo and no open file behind.
+		byte[] png = photo.EncodeToPNG();
 		FileStream fileSave = new FileStream(Application.persistentDataPath +"/Photo.png",FileMode.Create);
 		BinaryWriter writer = new BinaryWriter(fileSave);
-		writer.Write(photo.EncodeToPNG());
+		writer.Write(png);
 		writer.Flush();
 		writer.Close();
 	}

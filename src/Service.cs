@@ -312,7 +312,7 @@ public class Service : MonoBehaviour
     {
         tempForce = 0.5f;
         StartCoroutine("continueprog");
-        StartCoroutine(ThrowAnimatoins());
+        StartCoroutine("ThrowAnimatoins");
     }
 
     IEnumerator ThrowAnimatoins()
@@ -723,9 +723,10 @@ public class Service : MonoBehaviour
                 if (gametype != GameType.Tournament)
                 {
                     // goingtime is the seconds since the throw, counted in 0.1 s steps by Runtime.
-                    // It is used here as the length of the resumed camera move.
-                    Animation2D.DoAnimate(Camera.main.transform, CamLerpPos[temp].eulerAngles, Animation2D.AnimationMode.LocalEulerAngles, false, 0.2f, ac, goingtime, Vector3.one);
-                    Animation2D.DoAnimate(Camera.main.transform, CamLerpPos[temp].position, Animation2D.AnimationMode.Position, false, 0.2f, ac, goingtime, Vector3.one);
+                    // The resumed camera move takes what is left of the throw's 0.5 s delay and
+                    // 2 s move.
+                    Animation2D.DoAnimate(Camera.main.transform, CamLerpPos[temp].eulerAngles, Animation2D.AnimationMode.LocalEulerAngles, false, 0.2f, ac, Mathf.Max(2.5f - goingtime, 0), Vector3.one);
+                    Animation2D.DoAnimate(Camera.main.transform, CamLerpPos[temp].position, Animation2D.AnimationMode.Position, false, 0.2f, ac, Mathf.Max(2.5f - goingtime, 0), Vector3.one);
                 }
                 InvokeRepeating("Runtime", 0.0f, 0.1f);
                 InvokeRepeating("timerupdate", 0.0f, 0.1f);

@@ -111,7 +111,7 @@ public class SoundConttroler : MonoBehaviour {
         PlayerPrefsX.Save();
 	}
     void Start() {
-        PRIDALINPromotionExtraConfig.Instance.SetConfig(SelectBtnClick, 1f);
+        PRIDALINPromotionExtraConfig.Instance.SetConfig(SelectBtnClick, Sound ? 1f : 0f);
     }
     void Update() {
     }

@@ -149,8 +149,9 @@ public class FlowTests
 		Assert.Contains("\"ChekPoint\": 0,", Prefs(paid));
 
 		string poor = Saved("\"money\": 100, \"ChekPoint\": 2, \"lastScore\": 99", true);
+		string level = "; tap Action_Levelstart; wait 3.5" + Repeat(Flawless, 4) + "; wait 16";
 		output = Start.Run(LevelScreen + "; tap Action_LevelContinue; wait 0.5; tap Action_YesPopup; wait 0.5; tap Action_YesPopup; wait 1"
-			+ "; tap Action_CoinBack; wait 1; tap Action_LevelReset; wait 0.5; tap Action_YesPopup", poor);
+			+ "; tap Action_CoinBack; wait 1; tap Action_LevelReset; wait 0.5; tap Action_YesPopup; wait 0.5" + level + level + level, poor);
 		Assert.Contains("text CurrentlevelNo: :7", Start.Nth(output, "tap Action_Play2"));
 		Assert.Contains("text TargetScore: :100", Start.Nth(output, "tap Action_Play2"));
 		string offer = Start.Nth(output, "tap Action_YesPopup", 1);
@@ -165,7 +166,9 @@ public class FlowTests
 		Assert.Contains("text TargetScore: 10", reset);
 		Assert.Contains("hidden Action_LevelContinue", reset);
 		Assert.Contains("\"money\": 100,", Prefs(poor));
-		Assert.Contains("\"ChekPoint\": 0,", Prefs(poor));
+		// After the reset, three levels cleared save checkpoint 1 again.
+		Assert.Contains("shown NewChekpoint", Start.Nth(output, "wait 16", 3));
+		Assert.Contains("\"ChekPoint\": 1,", Prefs(poor));
 		Assert.DoesNotContain("error", output);
 	}
 
@@ -358,6 +361,10 @@ public class FlowTests
 			Assert.DoesNotContain("sound BallThrow", home);
 			Assert.DoesNotContain("Tutorial", Prefs(data));
 		}
+		// Stopped in the 0.7 s between the demo's swipe and its throw: the ball is not thrown.
+		string early = Start.Run("tap Action_HelpShow; wait 10.8; tap StopDemo; wait 3");
+		Assert.Contains("hidden StopDemo", Start.Nth(early, "tap StopDemo"));
+		Assert.DoesNotContain("sound BallThrow", early);
 	}
 
 	[Fact]

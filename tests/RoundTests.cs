@@ -394,5 +394,10 @@ public class RoundTests
 		Assert.DoesNotContain("scaled Powers3 to (0.00, 0.00, 0.00)", three);
 		Assert.Equal(new[] { 4, 4, 6, 4, 6 }, Adds(three));
 		Clean(three);
+
+		// Paused right after the second basket: its points are still added and its power still ends.
+		string paused = Start.Run(Round(2) + Flawless + "; swipe 0 180; wait 0.8; pass Up; pass DummyRing; tap Action_Pause; wait 1; tap Action_Continue; wait 6");
+		Has(paused, "text DispayScore: 0008", "scaled Powers1 to (0.00, 0.00, 0.00)");
+		Clean(paused);
 	}
 }

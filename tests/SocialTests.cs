@@ -95,6 +95,7 @@ public class SocialTests
 		string launch = Launch(second);
 		Assert.Contains("pause Music", launch);
 		Assert.Contains("texture SoundButton: SoundOff", launch);
+		Assert.DoesNotContain("SetConfig: SelectBtnClick 1", launch);
 		Assert.DoesNotContain("play Music", launch);
 		Assert.Contains("volume Music: 0.67", launch);
 		Assert.Contains("volume Effects: 0.17", launch);
@@ -231,17 +232,18 @@ public class SocialTests
 		Assert.DoesNotContain("error:", output);
 	}
 
-	/// <summary>First login: local scores take the online ones, uploaded when they differ or when there is no online score.</summary>
+	/// <summary>First login: each mode keeps the higher of the local and online score, uploaded when they differ or when there is no online score.</summary>
 	[Fact]
 	public void FirstLogin_ReconcilesLocalAndOnlineScores()
 	{
 		string friend = "'friends':[{'id':'2','name':'Ann Lee','score':'50$5$60$1'}]}";
 		string differ = Start.Saved("{'ints':{'Tournament':5,'Arcade':5,'Time_Attack':5,'Single_Ball':5},'strings':{'FinalScore':'5$5$5$5'}}");
 		string output = Start.Run("wait 6", differ, Account("{'id':'1001','name':'Sam Player','score':'55$600$0$3'," + friend));
-		Assert.Contains("upload score 55$600$0$3", output);
+		Assert.Contains("upload score 55$600$5$5", output);
 		Assert.Equal(55, Prefs(differ, "ints", "Tournament").GetInt32());
 		Assert.Equal(600, Prefs(differ, "ints", "Arcade").GetInt32());
-		Assert.Equal("55$600$0$3", Prefs(differ, "strings", "FinalScore").GetString());
+		Assert.Equal(5, Prefs(differ, "ints", "Time_Attack").GetInt32());
+		Assert.Equal("55$600$5$5", Prefs(differ, "strings", "FinalScore").GetString());
 		Assert.DoesNotContain("error:", output);
 
 		string equal = Start.Saved("{'ints':{'Tournament':55,'Arcade':600,'Time_Attack':0,'Single_Ball':3},'strings':{'FinalScore':'55$600$0$3'}}");
@@ -302,6 +304,11 @@ public class SocialTests
 		Assert.True(login >= 0 && feed > login, second);
 		Assert.Contains(scores, second.Substring(feed));
 		Assert.Contains("call PRIDALINHud.HideProcessingWithSuccess: Done", second);
+		Assert.DoesNotContain("error:", output);
+
+		// A new player, no score saved yet, shares before the first friends' list: zeros in both posts.
+		output = Start.Run("wait 1; tap Action_Facebook; wait 0.5; tap Action_FBShare; tap Action_Facebook; wait 1", null, Account("{'id':'1001','name':'Sam Player','friends':[]}"));
+		Assert.Equal(2, output.Split(" | My Score:Tournament - 0 | Arcade - 0 | Time Attack - 0 | Single Ball - 0 | https://").Length - 1);
 		Assert.DoesNotContain("error:", output);
 	}
 
