@@ -1,4 +1,4 @@
-// Jobs 10-14, 22 and 26 through the start: Time Attack's clock, the Tournament's levels and
+// Through the start: Time Attack's clock, the Tournament's levels and
 // checkpoints, pause and the back key, zoom and replay, the game-over choices, the Help demo and the
 // stand-in calls, then the rules they rest on.
 using System;

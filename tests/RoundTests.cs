@@ -1,5 +1,5 @@
-// Jobs 2-9, 15 and 25 through the start (mode choice, shop, Easy/Hard, rounds, throws, baskets, misses,
-// game over and medals, the net sides), then the rules they rest on.
+// Through the start: mode choice, shop, Easy/Hard, rounds, throws, baskets, misses, game over and
+// medals, the net sides; then the rules they rest on.
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -44,7 +44,6 @@ public class RoundTests
 		return Saved(data).GetProperty("ints").TryGetProperty(key, out v) ? v.GetInt32() : -1;
 	}
 
-	// Job 2
 	[Fact]
 	public void ModeChoice_ShowsNameAndShopWithPlayerDribbling_BackReturnsHome()
 	{
@@ -59,7 +58,6 @@ public class RoundTests
 		Clean(output);
 	}
 
-	// Job 3
 	[Fact]
 	public void Customise_BallStepsAndWraps_UnownedShowsPriceAndPower_SelectSaves_BackRestores()
 	{
@@ -77,7 +75,7 @@ public class RoundTests
 		Has(Start.Run("wait 0.1", data), "texture PlayingBallMaterial: BallTexture7", "texture BallMainMaterial: BallTexture7");
 	}
 
-	// Job 3, the rules: every kind steps both ways and wraps; prices, locks and power texts per item; Select saves each kind.
+	// The rules: every kind steps both ways and wraps; prices, locks and power texts per item; Select saves each kind.
 	[Fact]
 	public void Customise_EachKindWraps_PricesLocksPowerTexts()
 	{
@@ -123,7 +121,6 @@ public class RoundTests
 		Has(Start.After(output, "tap Action_Back"), "texture CharBodyMaterial: CharBodyTexture2");
 	}
 
-	// Job 4
 	[Fact]
 	public void Buy_EnoughCoinsOwnsAndSaves_TooFewOpensCoinPopupThenCoinScreen()
 	{
@@ -149,7 +146,6 @@ public class RoundTests
 		Assert.Equal(-1, SavedInt(data, "ClothNo15"));
 	}
 
-	// Job 15
 	[Fact]
 	public void EasyHard_TogglesButtons_HardScoresThreeWithoutForceBar()
 	{
@@ -162,7 +158,6 @@ public class RoundTests
 		Clean(output);
 	}
 
-	// Job 5
 	[Fact]
 	public void StartRound_EachModeSetsBallsTimeOrLevel_ScoreZeroPauseZoom()
 	{
@@ -184,7 +179,6 @@ public class RoundTests
 		Clean(tournament);
 	}
 
-	// Job 6
 	[Fact]
 	public void Swipe_ForceBarFollows_UpwardThrows_SidewaysOrWeakDoesNot()
 	{
@@ -206,7 +200,6 @@ public class RoundTests
 		Clean(output);
 	}
 
-	// Job 7
 	[Fact]
 	public void Basket_FlawlessPlainFire_ZeroPadded_PowerEverySecond()
 	{
@@ -220,7 +213,6 @@ public class RoundTests
 		Clean(output);
 	}
 
-	// Job 8
 	[Fact]
 	public void Miss_TakesBallBreaksFireAndPower_LastBallEndsWithWhistle()
 	{
@@ -239,7 +231,6 @@ public class RoundTests
 		Has(Start.Nth(single, "hit Ground", 2), "sound Whistle", "shown GameOverItems");
 	}
 
-	// Job 9
 	[Fact]
 	public void GameOver_SavesHighScorePerMode_ShowsStats_Uploads()
 	{
@@ -266,7 +257,7 @@ public class RoundTests
 		Assert.Equal("0$12$0$4", Saved(data).GetProperty("strings").GetProperty("FinalScore").GetString());
 	}
 
-	// Job 9 and the mend in GameControler.HighScoreDisplay: a player with no synced medal flags is paid, once.
+	// A player with no synced medal flags is paid, once.
 	[Fact]
 	public void Medals_PaidAboveThreshold_WithNoFlags_Once()
 	{
@@ -294,7 +285,7 @@ public class RoundTests
 		Clean(hundred + first + second);
 	}
 
-	// Job 9, the rules: three tiers in one round pay 100/200/300 with popups one after another;
+	// The rules: three tiers in one round pay 100/200/300 with popups one after another;
 	// Time Attack's tiers are 100/120/150.
 	[Fact]
 	public void Medals_TiersPopUpInTurn_TimeAttackThresholdsLower()
@@ -326,7 +317,6 @@ public class RoundTests
 		Clean(time);
 	}
 
-	// Job 25
 	[Fact]
 	public void NetSide_CourtsAnimationNetThenDropSound_ShadowFollows()
 	{
@@ -349,7 +339,7 @@ public class RoundTests
 		Assert.DoesNotContain("Net0", court1);
 	}
 
-	// Job 7, the rules: balls 7-9 add 2/3/4 to every basket, on top of easy 2 or hard 3.
+	// The rules: balls 7-9 add 2/3/4 to every basket, on top of easy 2 or hard 3.
 	[Fact]
 	public void BallPowers_SevenEightNineAddTwoThreeFour()
 	{
@@ -358,7 +348,7 @@ public class RoundTests
 		Assert.Equal(new[] { 8 }, Adds(Start.Run(Round(2) + Flawless, Folder("\"BallNo9\": 1, \"ballindex\": 9"))));
 	}
 
-	// Job 7, the rules: fire lights at the third basket on consecutive throws with +2 and grows by 2 every fourth basket after.
+	// The rules: fire lights at the third basket on consecutive throws with +2 and grows by 2 every fourth basket after.
 	[Fact]
 	public void Fire_AddsTwoAndGrowsEveryFourthBasket()
 	{
@@ -369,7 +359,7 @@ public class RoundTests
 		Clean(output);
 	}
 
-	// Job 7, the rules: a backboard basket during power 1 or 2 adds 2, during power 3 adds 4; a power ends after 6 s;
+	// The rules: a backboard basket during power 1 or 2 adds 2, during power 3 adds 4; a power ends after 6 s;
 	// fire needs three baskets on consecutive throws; in Tournament the next ball comes 0.5 s after a throw.
 	[Fact]
 	public void Powers_BackboardScoresMore_EndAfterSixSeconds_FireNeedsConsecutive()

@@ -1,4 +1,4 @@
-// Jobs 16-21, 23 and 24 through the start: the medal wall, settings, language, Facebook login, the
+// Through the start: the medal wall, settings, language, Facebook login, the
 // friends' leaderboard and the first-login reconciliation, sharing, the user name, the coin screen and
 // the bug-report popup; then the rules they rest on.
 using System;

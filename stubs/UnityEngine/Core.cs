@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine (not the engine): its object model, written from the calls the game's
 // scripts make. Objects, components, the life cycle messages, SendMessage, Invoke and coroutines behave
-// as Unity's do where a job depends on it; Host.cs runs them frame by frame.
+// as Unity's do where the game depends on it; Host.cs runs them frame by frame.
 using System;
 using System.Collections;
 using System.Collections.Generic;
