@@ -1088,7 +1088,7 @@ public class GameControler : MonoBehaviour {
 		if(MapPurchase!=1)
 		{
 			PriceLabel.gameObject.SetActive(true);
-			PriceLabel.text="5000".ToString();
+			PriceLabel.text="5000";
 			SelectBtn.SetActive(false);
 			BuyButton.SetActive(true);
 			MapLockImage.SetActive(true);
@@ -1457,8 +1457,8 @@ public class GameControler : MonoBehaviour {
 			
 			Deactive_Buttons();
 			StartCoroutine(ActiveDeactiveAfterWait(TapToPlayButton, 0.6f,true));
-			// The cast restores the mode for the next round from the type chosen in the menu.
-			Service.gametype=(Service.GameType)CurrentGameType;
+			// The mode for the next round is restored from the type chosen in the menu.
+			Service.gametype=CurrentGameType;
 			StartCoroutine(OpenInput(1.0f));
 			ServicePlay.GetComponent<Service>().enabled=false;
 			
@@ -1626,7 +1626,7 @@ public class GameControler : MonoBehaviour {
 		Service.Instance.Drabling(1);
 		GAMEOVERHIDE();
 
-		Service.gametype=(Service.GameType)CurrentGameType;
+		Service.gametype=CurrentGameType;
 		if(Service.gametype!=Service.GameType.Tournament)
 		{
 			
@@ -1823,7 +1823,7 @@ public class GameControler : MonoBehaviour {
 			}
 			if(ChekPoint==0)
 			{
-				CurrentlevelNo.text=":1".ToString();
+				CurrentlevelNo.text=":1";
 				TargetScore.text=LevelTargrts[0].ToString();
 				CurrentTournament=1;
 				YourCurrentSocre.text="0";
@@ -2478,7 +2478,7 @@ public class GameControler : MonoBehaviour {
 			PlayerPrefsX.SetInt("lastScore",0);
 			PlayerPrefsX.Save();
 			
-			CurrentlevelNo.text=":1".ToString();
+			CurrentlevelNo.text=":1";
 			TargetScore.text=LevelTargrts[0].ToString();
 			CurrentTournament=1;
 			YourCurrentSocre.text="0";
@@ -2510,7 +2510,7 @@ public class GameControler : MonoBehaviour {
 			PlayerPrefsX.SetInt("lastScore",0);
 			PlayerPrefsX.Save();
 			
-			CurrentlevelNo.text=":1".ToString();
+			CurrentlevelNo.text=":1";
 			TargetScore.text=LevelTargrts[0].ToString();
 			CurrentTournament=1;
 			YourCurrentSocre.text="0";
@@ -2613,7 +2613,7 @@ public class GameControler : MonoBehaviour {
 	{
 		// The profile picture is fetched by the logged-in user id. It is shown, then written as
 		// PNG to Photo.png in persistent data.
-		WWW url=new WWW("https://graph.facebook.com/"+FB.UserId.ToString()+"/picture?type=large");
+		WWW url=new WWW("https://graph.facebook.com/"+FB.UserId+"/picture?type=large");
 		Texture2D textFb2=new Texture2D(128,128,TextureFormat.DXT1,false);
 		yield return url;
 		url.LoadImageIntoTexture(textFb2);

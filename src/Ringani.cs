@@ -15,22 +15,22 @@ public class Ringani : MonoBehaviour
         {
             if (colname == "DBack")
             {
-				Ring[MapIndex].GetComponent<Animation>().Play("Back");
+				Ring[MapIndex].Play("Back");
                 Service.RingAnimation = false;
             }
             else if (colname == "DRight")
             {
-				Ring[MapIndex].GetComponent<Animation>().Play("Right");
+				Ring[MapIndex].Play("Right");
                 Service.RingAnimation = false;
             }
             else if (colname == "DLeft")
             {
-				Ring[MapIndex].GetComponent<Animation>().Play("Left");
+				Ring[MapIndex].Play("Left");
                 Service.RingAnimation = false;
             }
             else if (colname == "DFront")
             {
-				Ring[MapIndex].GetComponent<Animation>().Play("Front");
+				Ring[MapIndex].Play("Front");
                 Service.RingAnimation = false;
             }
             SoundConttroler.Instance.PlayNetBall();
@@ -45,7 +45,7 @@ public class Ringani : MonoBehaviour
     void NormalAnimation()
     {
 		// This always plays on Ring[0], whatever the current map index.
-		Ring [0].GetComponent<Animation>().Play ("Normal");
+		Ring [0].Play ("Normal");
 		Debug.Log ("Late Normal");
     }
 }

@@ -787,7 +787,7 @@ public class Service : MonoBehaviour
     }
     public void RingFireEffects(bool t)
     {
-        RingFireParticles.GetComponent<ParticleSystem>().enableEmission = t;
+        RingFireParticles.enableEmission = t;
     }
     public void IdealPosition()
     {

@@ -3,6 +3,6 @@ public class TriggerUp : MonoBehaviour {
 	void OnTriggerEnter(Collider other)
 	{
         // Every entry appends another "UP", so repeated passes pile up in HitInformation.
-        other.GetComponent<Collider>().gameObject.GetComponent<RestBall>().HitInformation += "UP";
+        other.GetComponent<RestBall>().HitInformation += "UP";
 	}
 }
