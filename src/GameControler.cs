@@ -2102,8 +2102,7 @@ public class GameControler : MonoBehaviour {
 		{
 			MedalScreen.SetActive(true);
 			MedalObject.GetComponent<Renderer>().sharedMaterial.mainTexture=Medals[a];
-			string tempstring=GameName(CurrentGameType);	
-			MedalScreenName.text=tempstring.TranslateIfAvailable()+" "+"Cup".TranslateIfAvailable();
+			MedalScreenName.text=GameName(CurrentGameType).TranslateIfAvailable()+" "+"Cup".TranslateIfAvailable();
 			
 			Text_YouWonCup.SetActive(true);
 			
@@ -2902,13 +2901,11 @@ public class GameControler : MonoBehaviour {
 			string tempscore;
 			string link = link_share();
 			PlayerPrefsX.GetString("FinalScore",out tempscore);
-			string[] temp=new string[4];
 			// The stored final score is expected as four '$'-separated parts in the order
 			// Tournament, Arcade, Time Attack, Single Ball; a player with none yet has zeros.
-			temp=(tempscore ?? "0$0$0$0").Split('$');
+			string[] temp=(tempscore ?? "0$0$0$0").Split('$');
 			
-			string finallink=link;
-			FB.Feed( "", finallink, "Real BasketBall Mania",
+			FB.Feed( "", link, "Real BasketBall Mania",
 
 			        "My Score:".TranslateIfAvailable()
 			        +"Tournament".TranslateIfAvailable()+" - "+temp[0]+"\n"+"Arcade".TranslateIfAvailable()+" - "+temp[1]+"\n"+"Time Attack".TranslateIfAvailable()+" - "+temp[2]+"\n"+"Single Ball".TranslateIfAvailable()+" - "+temp[3],
@@ -2941,11 +2938,9 @@ public class GameControler : MonoBehaviour {
 
 			string tempscore;
 			PlayerPrefsX.GetString("FinalScore",out tempscore);
-			string[] temp=new string[4];
-			temp=(tempscore ?? "0$0$0$0").Split('$');
+			string[] temp=(tempscore ?? "0$0$0$0").Split('$');
 			
-			string finallink=link;
-			FB.Feed( "", finallink, "Real BasketBall Mania",
+			FB.Feed( "", link, "Real BasketBall Mania",
 
 			        "My Score:".TranslateIfAvailable()
 			        +"Tournament".TranslateIfAvailable()+" - "+temp[0]+"\n"+"Arcade".TranslateIfAvailable()+" - "+temp[1]+"\n"+"Time Attack".TranslateIfAvailable()+" - "+temp[2]+"\n"+"Single Ball".TranslateIfAvailable()+" - "+temp[3],

@@ -35,8 +35,6 @@ public class LeaderBoard : MonoBehaviour
 
     public void Awake()
     {
-        int trng = 0;
-        PlayerPrefsX.GetInt("Single_Ball", out trng);
         AISMultiplayerSocialManager.Instance.Init (IntiComplated, AISMultiplayerSocialManager.InvitationType.JustInvite);
         VisibalGamename.text = gamename[0];
         Visibalgameindex = 0;
@@ -192,7 +190,6 @@ public class LeaderBoard : MonoBehaviour
 
     void MoveFriend()
     {
-        string[] hrrr = { "", "", "", "" };
         // At most ten entries are shown. Unused rows are hidden by the second loop.
         int u = Mathf.Min(FriendList.Count, 10);
         int i = 0;
@@ -214,7 +211,7 @@ public class LeaderBoard : MonoBehaviour
             if (aee != null)
             {
                 // A score needs at least Visibalgameindex + 1 fields, or the indexing throws.
-                hrrr = aee.Split('$');
+                string[] hrrr = aee.Split('$');
                 MyFriendList[i].transform.FindChild("Score").GetComponent<TextMesh>().text = hrrr[Visibalgameindex];
             }
         }
@@ -257,17 +254,14 @@ public class LeaderBoard : MonoBehaviour
     /// </summary>
     private void Sort(int k)
     {
-        string[] tmpScore1 = { "", "", "", "" }; 
-        string[] tmpScore2 = { "", "", "", "" }; 
-
         for (int i = 0; i < FriendList.Count; i++)
         {
             for (int j = 0; j < FriendList.Count; j++)
             {
                 string st = FriendList[i].Score ?? "0$0$0$0";
-                tmpScore1 = st.Split('$');
+                string[] tmpScore1 = st.Split('$');
                 string st2 = FriendList[j].Score ?? "0$0$0$0";
-                tmpScore2 = st2.Split('$');
+                string[] tmpScore2 = st2.Split('$');
                 int x = int.Parse(tmpScore1[k]);
                 int y = int.Parse(tmpScore2[k]);
 
@@ -292,14 +286,13 @@ public class LeaderBoard : MonoBehaviour
     private void CheckFirsrtTimeLocalNetworkScore()
     {
         firsttimescorechek = true;
-        int val3 = 0, val4 = 0, val5 = 0, val6 = val5 = val4 = val3 = 0;
+        int val3, val4, val5, val6;
         string s2,save;
         int[] x = { 0, 0, 0, 0 };
-        string[] s1 = {"", "", "", ""};
         string Fbscore = AISMultiplayerSocialManager.Instance.Self.Score;
         if (Fbscore != null)
         {
-            s1 = Fbscore.Split('$');
+            string[] s1 = Fbscore.Split('$');
             for (int j = 0; j < 4; j++)
             {
                 x[j] = int.Parse(s1[j]);
@@ -365,9 +358,8 @@ public class LeaderBoard : MonoBehaviour
     {
         string rr;
         int[] FinalS = { 0, 0, 0, 0 };
-        string[] RRR = {"", "", "", ""};
         PlayerPrefsX.GetString("FinalScore", out rr);
-        RRR = rr.Split('$');
+        string[] RRR = rr.Split('$');
         for (int j = 0; j < 4; j++)
         {
             FinalS[j] = int.Parse(RRR[j]);

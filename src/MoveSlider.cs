@@ -28,7 +28,6 @@ public class MoveSlider : MonoBehaviour {
 						pos = cam.ScreenToWorldPoint (pos) - transform.position;
 						pos.x /= transform.localScale.x;
 						pos.x = Mathf.Clamp (pos.x, -0.47f, 0.47f);
-						float x = pos.x;
                         Rate = pos.x -(-0.47f);
 						_trans.localPosition = new Vector3 (pos.x, _trans.localPosition.y, _trans.localPosition.z);
 						GetComponent<Renderer> ().material.SetFloat ("_CutOff", 1 - Rate );

@@ -650,8 +650,7 @@ public class Service : MonoBehaviour
         Point.y = CenterOfRing.y;
         // The point is flattened onto the ring's height and then clamped to within RingRadious of
         // the centre.
-        Vector3 result = ((Vector3.ClampMagnitude(Point - CenterOfRing, RingRadious)) + CenterOfRing);
-        return result;
+        return Vector3.ClampMagnitude(Point - CenterOfRing, RingRadious) + CenterOfRing;
     }
     float time;
     void timerupdate()
