@@ -191,28 +191,28 @@ public class LeaderBoard : MonoBehaviour
     void MoveFriend()
     {
         // At most ten entries are shown. Unused rows are hidden by the second loop.
-        int u = Mathf.Min(FriendList.Count, 10);
+        int shown = Mathf.Min(FriendList.Count, 10);
         int i = 0;
-        for (; i < u; i++)
+        for (; i < shown; i++)
         {
             MyFriendList[i].SetActive(true);
 
-            string ame = FriendList[i].FullName;
+            string friendName = FriendList[i].FullName;
             // Only the first word of a name is shown, so "Ann Lee" becomes "Ann".
-            if (ame.Contains(" "))
+            if (friendName.Contains(" "))
             {
-                ame = ame.Substring(0, ame.IndexOf(' '));
+                friendName = friendName.Substring(0, friendName.IndexOf(' '));
             }
-            MyFriendList[i].transform.FindChild("Friendname").GetComponent<TextMesh>().text = ame;
+            MyFriendList[i].transform.FindChild("Friendname").GetComponent<TextMesh>().text = friendName;
 
             MyFriendList[i].transform.FindChild("FriendPhoto").GetComponent<Renderer>().sharedMaterial.mainTexture = FriendList[i].ProfilePicture;
 
-            string aee = FriendList[i].Score;
-            if (aee != null)
+            string score = FriendList[i].Score;
+            if (score != null)
             {
                 // A score needs at least Visibalgameindex + 1 fields, or the indexing throws.
-                string[] hrrr = aee.Split('$');
-                MyFriendList[i].transform.FindChild("Score").GetComponent<TextMesh>().text = hrrr[Visibalgameindex];
+                string[] scores = score.Split('$');
+                MyFriendList[i].transform.FindChild("Score").GetComponent<TextMesh>().text = scores[Visibalgameindex];
             }
         }
         for (; i < 10; i++)
@@ -227,20 +227,20 @@ public class LeaderBoard : MonoBehaviour
     /// </summary>
     public void SaveHighScore()
     {
-        string ttr;
-        int temp;
-        PlayerPrefsX.GetInt("Tournament", out temp);
-        ttr = temp.ToString();
-        PlayerPrefsX.GetInt("Arcade", out temp);
-        ttr += "$" + temp.ToString();
-        PlayerPrefsX.GetInt("Time_Attack", out temp);
-        ttr += "$" + temp.ToString();
-        PlayerPrefsX.GetInt("Single_Ball", out temp);
-        ttr += "$" + temp.ToString();
+        string scores;
+        int score;
+        PlayerPrefsX.GetInt("Tournament", out score);
+        scores = score.ToString();
+        PlayerPrefsX.GetInt("Arcade", out score);
+        scores += "$" + score.ToString();
+        PlayerPrefsX.GetInt("Time_Attack", out score);
+        scores += "$" + score.ToString();
+        PlayerPrefsX.GetInt("Single_Ball", out score);
+        scores += "$" + score.ToString();
 
-        PlayerPrefsX.SetString("FinalScore", ttr);
+        PlayerPrefsX.SetString("FinalScore", scores);
 
-        AISMultiplayerSocialManager.Instance.UploadScore(ttr, delegate(bool success)
+        AISMultiplayerSocialManager.Instance.UploadScore(scores, delegate(bool success)
         {
             if (success)
             {
@@ -286,40 +286,40 @@ public class LeaderBoard : MonoBehaviour
     private void CheckFirsrtTimeLocalNetworkScore()
     {
         firsttimescorechek = true;
-        int val3, val4, val5, val6;
-        string s2,save;
-        int[] x = { 0, 0, 0, 0 };
+        int singleBall, timeAttack, arcade, tournament;
+        string localScore,save;
+        int[] scores = { 0, 0, 0, 0 };
         string Fbscore = AISMultiplayerSocialManager.Instance.Self.Score;
         if (Fbscore != null)
         {
-            string[] s1 = Fbscore.Split('$');
+            string[] onlineScores = Fbscore.Split('$');
             for (int j = 0; j < 4; j++)
             {
-                x[j] = int.Parse(s1[j]);
+                scores[j] = int.Parse(onlineScores[j]);
             }
         }
         
-        PlayerPrefsX.GetString("FinalScore", out s2);
+        PlayerPrefsX.GetString("FinalScore", out localScore);
         {
-            PlayerPrefsX.GetInt("Tournament", out val6);
-            PlayerPrefsX.GetInt("Arcade", out val5);
-            PlayerPrefsX.GetInt("Time_Attack", out val4);
-            PlayerPrefsX.GetInt("Single_Ball", out val3);
+            PlayerPrefsX.GetInt("Tournament", out tournament);
+            PlayerPrefsX.GetInt("Arcade", out arcade);
+            PlayerPrefsX.GetInt("Time_Attack", out timeAttack);
+            PlayerPrefsX.GetInt("Single_Ball", out singleBall);
 
-            if (s2 != Fbscore || Fbscore == null)
+            if (localScore != Fbscore || Fbscore == null)
             {
-                x[0] = Math.Max(x[0], val6);
-                x[1] = Math.Max(x[1], val5);
-                x[2] = Math.Max(x[2], val4);
-                x[3] = Math.Max(x[3], val3);
-                save = x[0].ToString();
-                PlayerPrefsX.SetInt("Tournament", x[0]);
-                save += "$" + x[1].ToString();    
-                PlayerPrefsX.SetInt("Arcade", x[1]);
-                save += "$" + x[2].ToString();    
-                PlayerPrefsX.SetInt("Time_Attack", x[2]);
-                save += "$" + x[3].ToString();
-                PlayerPrefsX.SetInt("Single_Ball", x[3]);
+                scores[0] = Math.Max(scores[0], tournament);
+                scores[1] = Math.Max(scores[1], arcade);
+                scores[2] = Math.Max(scores[2], timeAttack);
+                scores[3] = Math.Max(scores[3], singleBall);
+                save = scores[0].ToString();
+                PlayerPrefsX.SetInt("Tournament", scores[0]);
+                save += "$" + scores[1].ToString();    
+                PlayerPrefsX.SetInt("Arcade", scores[1]);
+                save += "$" + scores[2].ToString();    
+                PlayerPrefsX.SetInt("Time_Attack", scores[2]);
+                save += "$" + scores[3].ToString();
+                PlayerPrefsX.SetInt("Single_Ball", scores[3]);
 
                 PlayerPrefsX.SetString("FinalScore", save);
                 
@@ -336,10 +336,10 @@ public class LeaderBoard : MonoBehaviour
             }
             else
             {
-                PlayerPrefsX.SetInt("Tournament",x[0]);
-                PlayerPrefsX.SetInt("Arcade", x[1]);
-                PlayerPrefsX.SetInt("Time_Attack", x[2]);
-                PlayerPrefsX.SetInt("Single_Ball", x[3]);
+                PlayerPrefsX.SetInt("Tournament",scores[0]);
+                PlayerPrefsX.SetInt("Arcade", scores[1]);
+                PlayerPrefsX.SetInt("Time_Attack", scores[2]);
+                PlayerPrefsX.SetInt("Single_Ball", scores[3]);
 
                 PlayerPrefsX.SetString("FinalScore", Fbscore);
 
@@ -356,13 +356,13 @@ public class LeaderBoard : MonoBehaviour
     /// </summary>
     public void MedalCheks()
     {
-        string rr;
+        string finalScore;
         int[] FinalS = { 0, 0, 0, 0 };
-        PlayerPrefsX.GetString("FinalScore", out rr);
-        string[] RRR = rr.Split('$');
+        PlayerPrefsX.GetString("FinalScore", out finalScore);
+        string[] scores = finalScore.Split('$');
         for (int j = 0; j < 4; j++)
         {
-            FinalS[j] = int.Parse(RRR[j]);
+            FinalS[j] = int.Parse(scores[j]);
         }
 
         if ( FinalS[0] >= 100)

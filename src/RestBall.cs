@@ -420,10 +420,10 @@ public class RestBall : MonoBehaviour
         ExtraPower = true;
         // Range(1, 3) with ints returns 1 or 2; on a repeat, 1 becomes 3 and 2 becomes 1, so power
         // 3 only appears this way.
-        int temp = UnityEngine.Random.Range(1, 3);
-        if (temp == RandomPowerId)
-            temp = (temp + 1) % 3 + 1;
-        RandomPowerId = temp;
+        int powerId = UnityEngine.Random.Range(1, 3);
+        if (powerId == RandomPowerId)
+            powerId = (powerId + 1) % 3 + 1;
+        RandomPowerId = powerId;
         if (RandomPowerId == 1)
         {
             BackBorad[1].GetComponent<Renderer>().material.mainTexture = Backboardballimage[0];
@@ -436,7 +436,7 @@ public class RestBall : MonoBehaviour
         yield return new WaitForSeconds(6);
         // The power ends after six seconds unless the game is over or it was already cancelled. A
         // power started after a cancel always has another id, so this timer leaves that one alone.
-        if (GameControler.gameover == false && ExtraPower && temp == RandomPowerId)
+        if (GameControler.gameover == false && ExtraPower && powerId == RandomPowerId)
         {
             ExtraPower = false;
             Animation2D.DoAnimate(Powers[RandomPowerId].transform, Vector3.zero, Animation2D.AnimationMode.LocalScale, false, 0, ac, 0.5f);

@@ -358,7 +358,7 @@ public class Service : MonoBehaviour
         tempForce = Mathf.Clamp(tempForce, -1.0f, 1.0f);
 
         Vector3 oldtrans, oldtrans1;
-        float temp1;
+        float heightShift;
         oldtrans = BallTargets[temp].ENDPOINT.localPosition;
         oldtrans1 = BallTargets[temp].ENDPOINT.localPosition;
         g.GetComponent<Rigidbody>().isKinematic = false;
@@ -373,19 +373,19 @@ public class Service : MonoBehaviour
         // between -1 and 1 first, so a negative strength lowers the target by more than 20.
         if (tempForce >= 0.5)
         {
-            temp1 = (tempForce * 2) - 1.0f;
-            BallTargets[temp].ENDPOINT.localPosition = oldtrans + new Vector3(0, temp1 * 20.0f, 0);
+            heightShift = (tempForce * 2) - 1.0f;
+            BallTargets[temp].ENDPOINT.localPosition = oldtrans + new Vector3(0, heightShift * 20.0f, 0);
         }
         else
         {
-            temp1 = ((1.0f - tempForce) * 2) - 1.0f;
-            BallTargets[temp].ENDPOINT.localPosition = oldtrans - new Vector3(0, temp1 * 20.0f, 0);
+            heightShift = ((1.0f - tempForce) * 2) - 1.0f;
+            BallTargets[temp].ENDPOINT.localPosition = oldtrans - new Vector3(0, heightShift * 20.0f, 0);
         }
         vmode = temp;
         // The computed velocity and slot are saved so Action_Replay and playingvideo can replay
         // exactly this throw.
         vdirection = BallTargets[temp].CalculateVelocity(BallTargets[temp].ENDPOINT.position);
-        vforce = temp1;
+        vforce = heightShift;
         vzoom = iszoom;
         // Gravity stays off until the launch velocity is set, and is then turned on.
         g.GetComponent<Rigidbody>().velocity = BallTargets[temp].CalculateVelocity(BallTargets[temp].ENDPOINT.position);
