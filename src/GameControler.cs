@@ -251,7 +251,7 @@ public class GameControler : MonoBehaviour {
 	public int CurrentTournament;
 	public static bool chekpointstart;
 	int starcounter=0;
-	bool m1,m2,m3;
+	bool brownsShown,silverWaiting,goldenWaiting;
 	int gobalmedalno;
 	bool RemoveChekpoint=false;
 	bool ContinueFromChekpoint=false;
@@ -259,7 +259,7 @@ public class GameControler : MonoBehaviour {
 	bool CheckPointBuy=false;
 	string UserInputText;
 	bool settingscreenon=false;
-	float y=-1.081764f;
+	float hardballEasyX=-1.081764f;
 	
 	void LateUpdate()
 	{
@@ -765,7 +765,7 @@ public class GameControler : MonoBehaviour {
 			ServicePlay.GetComponent<Camera>().enabled=true;
 			Service.Instance.CemeraOnDreablingPos();
 			
-			m1=m2=m3=false;
+			brownsShown=silverWaiting=goldenWaiting=false;
 			ShopMode=false;
 			
 			StartCoroutine(ShopScreenButtonOnOff(0f,false));
@@ -1434,7 +1434,7 @@ public class GameControler : MonoBehaviour {
 	public void Action_PauseRestart()
 	{
 		SoundConttroler.Instance.PlaySelectButton();
-		m1=m2=m3=false;
+		brownsShown=silverWaiting=goldenWaiting=false;
 		GameStarted=false;
 		// Tournament restarts go back through the level screen rather than Tap To Play, so the
 		// level and target are redisplayed.
@@ -1526,7 +1526,7 @@ public class GameControler : MonoBehaviour {
 			UICAM2.transform.eulerAngles=StartScreenmainpos.eulerAngles;
 			Service.Instance.Drabling(0);
 			
-			m1=m2=m3=false;
+			brownsShown=silverWaiting=goldenWaiting=false;
 			
 			StartCoroutine(ShopScreenButtonOnOff(0.1f,true));
 
@@ -1621,7 +1621,7 @@ public class GameControler : MonoBehaviour {
 		SoundConttroler.Instance.PlaySelectButton();
 		SoundConttroler.Instance.BallDrebalBackground();
 		
-		m1=m2=m3=false;
+		brownsShown=silverWaiting=goldenWaiting=false;
 		RestBall.Instance.DefaultSettings(0);
 		Service.Instance.Drabling(1);
 		GAMEOVERHIDE();
@@ -2018,7 +2018,7 @@ public class GameControler : MonoBehaviour {
 				PlayerPrefsX.Save();
 				NoofCoins.text=money.ToString();
 				MedalShowScreen(0);
-				m1=true;
+				brownsShown=true;
 			}
 			if(tempscore>silver && (!PlayerPrefsX.GetInt(CurrentGameType.ToString()+"Silver",out temphscore) || temphscore==0))
 			{
@@ -2030,14 +2030,14 @@ public class GameControler : MonoBehaviour {
 				NoofCoins.text=money.ToString();
 				
 				// Only the first medal earned in a round is shown at once. Later tiers are queued
-				// in m2 or m3 and shown one by one from Action_Medal_Close.
-				if(!m1)
+				// in silverWaiting or goldenWaiting and shown one by one from Action_Medal_Close.
+				if(!brownsShown)
 				{
 					MedalShowScreen(1);
 				}
 				else
 				{
-					m2=true;
+					silverWaiting=true;
 				}
 				
 			}
@@ -2053,13 +2053,13 @@ public class GameControler : MonoBehaviour {
 				PlayerPrefsX.Save();
 				NoofCoins.text=money.ToString();
 				
-				if(!m1 && !m2)
+				if(!brownsShown && !silverWaiting)
 				{
 					MedalShowScreen(2);
 				}
 				else
 				{
-					m3=true;
+					goldenWaiting=true;
 				}
 			}
 			HighScore.text=RestBall.GameScore.ToString();
@@ -2142,22 +2142,22 @@ public class GameControler : MonoBehaviour {
 	public void Action_Medal_Close()
 	{
 		SoundConttroler.Instance.PlaySelectButton();
-		m1=false;
+		brownsShown=false;
 		YouEarnCoins.text="";
 
 		// After the earned-medal flow, queued silver is shown before gold. Only when both are
 		// cleared does the game-over screen appear.
 		if(!MadelView)
 		{
-			if(m2)
+			if(silverWaiting)
 			{
 				MedalShowScreen(1,0);
-				m2=false;
+				silverWaiting=false;
 			}
-			else if(m3)
+			else if(goldenWaiting)
 			{
 				MedalShowScreen(2,0);
-				m3=false;
+				goldenWaiting=false;
 			}
 			else
 			{
@@ -2242,10 +2242,10 @@ public class GameControler : MonoBehaviour {
 		UICAMINSTANCE=UICAM;
 	}
 
-	IEnumerator MedalAnimation(int x , int y)
+	IEnumerator MedalAnimation(int a , int medalno)
 	{
 		yield return new WaitForSeconds(0.6f);
-		MedalShowScreen(x,y);
+		MedalShowScreen(a,medalno);
 		// The title is overwritten just after MedalShowScreen sets it, so this wait must stay
 		// longer than zero frames.
 		yield return new WaitForSeconds(0.061f);
@@ -2287,7 +2287,7 @@ public class GameControler : MonoBehaviour {
 			Hardmode=false;
 			HardButton.SetActive(false);
 			EasyButton.SetActive(true);
-			Animation2D.DoAnimate(Hardball, new Vector3(-1.081764f,0,-1.02839f), Animation2D.AnimationMode.LocalPosition, false, 0f , POPUPCurve2,0.3f,Vector3.one);
+			Animation2D.DoAnimate(Hardball, new Vector3(hardballEasyX,0,-1.02839f), Animation2D.AnimationMode.LocalPosition, false, 0f , POPUPCurve2,0.3f,Vector3.one);
 		}
 		else
 		{
@@ -2295,7 +2295,7 @@ public class GameControler : MonoBehaviour {
 			EasyButton.SetActive(false);
 			HardButton.SetActive(true);
 			
-			Animation2D.DoAnimate(Hardball, new Vector3(1.081764f,0,-1.02839f), Animation2D.AnimationMode.LocalPosition, false, 0f , POPUPCurve2,0.3f,Vector3.one);
+			Animation2D.DoAnimate(Hardball, new Vector3(-hardballEasyX,0,-1.02839f), Animation2D.AnimationMode.LocalPosition, false, 0f , POPUPCurve2,0.3f,Vector3.one);
 		}
 	}
 	
@@ -2703,7 +2703,7 @@ public class GameControler : MonoBehaviour {
 		
 		Service.Instance.Drabling(0);
 		
-		m1=m2=m3=false;
+		brownsShown=silverWaiting=goldenWaiting=false;
 	}
 	
 	public void Action_Vibration()
@@ -2874,12 +2874,12 @@ public class GameControler : MonoBehaviour {
 	/// The first call is skipped. Later, the game auto-pauses when the app is sent to the
 	/// background during an unpaused, non-demo game.
 	/// </summary>
-	void OnApplicationPause(bool Sucess)
+	void OnApplicationPause(bool PauseStatus)
 	{
-		if(firsttime && GameStarted && !Service.pause && !DemoPlay && Sucess)
+		if(firsttime && GameStarted && !Service.pause && !DemoPlay && PauseStatus)
 		{
 			Action_Pause();
-			Sucess=false;
+			PauseStatus=false;
 		}
 
 		if(!firsttime)
@@ -2903,12 +2903,12 @@ public class GameControler : MonoBehaviour {
 			PlayerPrefsX.GetString("FinalScore",out tempscore);
 			// The stored final score is expected as four '$'-separated parts in the order
 			// Tournament, Arcade, Time Attack, Single Ball; a player with none yet has zeros.
-			string[] temp=(tempscore ?? "0$0$0$0").Split('$');
+			string[] scores=(tempscore ?? "0$0$0$0").Split('$');
 			
 			FB.Feed( "", link, "Real BasketBall Mania",
 
 			        "My Score:".TranslateIfAvailable()
-			        +"Tournament".TranslateIfAvailable()+" - "+temp[0]+"\n"+"Arcade".TranslateIfAvailable()+" - "+temp[1]+"\n"+"Time Attack".TranslateIfAvailable()+" - "+temp[2]+"\n"+"Single Ball".TranslateIfAvailable()+" - "+temp[3],
+			        +"Tournament".TranslateIfAvailable()+" - "+scores[0]+"\n"+"Arcade".TranslateIfAvailable()+" - "+scores[1]+"\n"+"Time Attack".TranslateIfAvailable()+" - "+scores[2]+"\n"+"Single Ball".TranslateIfAvailable()+" - "+scores[3],
 				
 				"Slam Dunk !!! On your face. Challange my score if you can !!".TranslateIfAvailable(), 
 				"", 
@@ -2938,12 +2938,12 @@ public class GameControler : MonoBehaviour {
 
 			string tempscore;
 			PlayerPrefsX.GetString("FinalScore",out tempscore);
-			string[] temp=(tempscore ?? "0$0$0$0").Split('$');
+			string[] scores=(tempscore ?? "0$0$0$0").Split('$');
 			
 			FB.Feed( "", link, "Real BasketBall Mania",
 
 			        "My Score:".TranslateIfAvailable()
-			        +"Tournament".TranslateIfAvailable()+" - "+temp[0]+"\n"+"Arcade".TranslateIfAvailable()+" - "+temp[1]+"\n"+"Time Attack".TranslateIfAvailable()+" - "+temp[2]+"\n"+"Single Ball".TranslateIfAvailable()+" - "+temp[3],
+			        +"Tournament".TranslateIfAvailable()+" - "+scores[0]+"\n"+"Arcade".TranslateIfAvailable()+" - "+scores[1]+"\n"+"Time Attack".TranslateIfAvailable()+" - "+scores[2]+"\n"+"Single Ball".TranslateIfAvailable()+" - "+scores[3],
 				
 				"Slam Dunk !!! On your face. Challange my score if you can !!".TranslateIfAvailable(), 
 				"", 

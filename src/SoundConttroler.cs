@@ -23,7 +23,7 @@ public class SoundConttroler : MonoBehaviour {
     public MoveSlider SoundEffect;
     public MoveSlider MusicEffect;
     public GameObject VibrationButton;
-    Color c;
+    Color VibrationColor;
 
     void Awake () {
         int SoundSet;
@@ -92,21 +92,22 @@ public class SoundConttroler : MonoBehaviour {
             StartCoroutine(LateReposition(MusicEffectSave, SoundEffectSave));
         }
         // Cached so later toggles change only the alpha and keep the button's colour.
-        c = VibrationButton.GetComponent<Renderer>().material.color;
-        PlayerPrefsX.GetInt("Vibration", out SoundSet);
+        VibrationColor = VibrationButton.GetComponent<Renderer>().material.color;
+        int VibrationSet;
+        PlayerPrefsX.GetInt("Vibration", out VibrationSet);
         // Vibration is stored inverted: 0, including never stored, means on and 1 means off. Full
         // alpha shows on, and 0.7 dims the button for off.
-        if (SoundSet == 0)
+        if (VibrationSet == 0)
         {
             Vibration = true;
-            c.a = 1;
-            VibrationButton.GetComponent<Renderer>().material.color = c;
+            VibrationColor.a = 1;
+            VibrationButton.GetComponent<Renderer>().material.color = VibrationColor;
         }
         else
         {
             Vibration = false;
-            c.a = 0.7f;
-            VibrationButton.GetComponent<Renderer>().material.color = c;
+            VibrationColor.a = 0.7f;
+            VibrationButton.GetComponent<Renderer>().material.color = VibrationColor;
         }
         PlayerPrefsX.Save();
 	}
@@ -247,14 +248,14 @@ public class SoundConttroler : MonoBehaviour {
         if (Vibration)
         {
             Vibration = false;
-            c.a = 0.7f;
-            VibrationButton.GetComponent<Renderer>().material.color = c;
+            VibrationColor.a = 0.7f;
+            VibrationButton.GetComponent<Renderer>().material.color = VibrationColor;
             PlayerPrefsX.SetInt("Vibration", 1);
         }
         else {
             Vibration = true;
-            c.a = 1f;
-            VibrationButton.GetComponent<Renderer>().material.color = c;
+            VibrationColor.a = 1f;
+            VibrationButton.GetComponent<Renderer>().material.color = VibrationColor;
             PlayerPrefsX.SetInt("Vibration", 0);
         }
     }
@@ -268,8 +269,8 @@ public class SoundConttroler : MonoBehaviour {
         MusicEffect.Rate = 0.9f;
         SoundEffect.Rate = 0.9f;
         Vibration = true;
-        c.a = 1f;
-        VibrationButton.GetComponent<Renderer>().material.color = c;
+        VibrationColor.a = 1f;
+        VibrationButton.GetComponent<Renderer>().material.color = VibrationColor;
         PlayerPrefsX.SetInt("Vibration", 0);
 
         MusicEffect.GetComponent<Renderer>().material.SetFloat("_CutOff", -0.1f);
