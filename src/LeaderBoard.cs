@@ -300,52 +300,49 @@ public class LeaderBoard : MonoBehaviour
         }
         
         PlayerPrefsX.GetString("FinalScore", out localScore);
+        PlayerPrefsX.GetInt("Tournament", out tournament);
+        PlayerPrefsX.GetInt("Arcade", out arcade);
+        PlayerPrefsX.GetInt("Time_Attack", out timeAttack);
+        PlayerPrefsX.GetInt("Single_Ball", out singleBall);
+
+        if (localScore != Fbscore || Fbscore == null)
         {
-            PlayerPrefsX.GetInt("Tournament", out tournament);
-            PlayerPrefsX.GetInt("Arcade", out arcade);
-            PlayerPrefsX.GetInt("Time_Attack", out timeAttack);
-            PlayerPrefsX.GetInt("Single_Ball", out singleBall);
+            scores[0] = Math.Max(scores[0], tournament);
+            scores[1] = Math.Max(scores[1], arcade);
+            scores[2] = Math.Max(scores[2], timeAttack);
+            scores[3] = Math.Max(scores[3], singleBall);
+            save = scores[0].ToString();
+            PlayerPrefsX.SetInt("Tournament", scores[0]);
+            save += "$" + scores[1].ToString();    
+            PlayerPrefsX.SetInt("Arcade", scores[1]);
+            save += "$" + scores[2].ToString();    
+            PlayerPrefsX.SetInt("Time_Attack", scores[2]);
+            save += "$" + scores[3].ToString();
+            PlayerPrefsX.SetInt("Single_Ball", scores[3]);
 
-            if (localScore != Fbscore || Fbscore == null)
+            PlayerPrefsX.SetString("FinalScore", save);
+            
+
+            AISMultiplayerSocialManager.Instance.UploadScore(save, delegate(bool success)
             {
-                scores[0] = Math.Max(scores[0], tournament);
-                scores[1] = Math.Max(scores[1], arcade);
-                scores[2] = Math.Max(scores[2], timeAttack);
-                scores[3] = Math.Max(scores[3], singleBall);
-                save = scores[0].ToString();
-                PlayerPrefsX.SetInt("Tournament", scores[0]);
-                save += "$" + scores[1].ToString();    
-                PlayerPrefsX.SetInt("Arcade", scores[1]);
-                save += "$" + scores[2].ToString();    
-                PlayerPrefsX.SetInt("Time_Attack", scores[2]);
-                save += "$" + scores[3].ToString();
-                PlayerPrefsX.SetInt("Single_Ball", scores[3]);
-
-                PlayerPrefsX.SetString("FinalScore", save);
-                
-
-                AISMultiplayerSocialManager.Instance.UploadScore(save, delegate(bool success)
+                if (success)
                 {
-                    if (success)
-                    {
-                    }
-                });
-                Invoke("RefreshFriendData", 2);
+                }
+            });
+            Invoke("RefreshFriendData", 2);
 
-                PlayerPrefsX.Save();
-            }
-            else
-            {
-                PlayerPrefsX.SetInt("Tournament",scores[0]);
-                PlayerPrefsX.SetInt("Arcade", scores[1]);
-                PlayerPrefsX.SetInt("Time_Attack", scores[2]);
-                PlayerPrefsX.SetInt("Single_Ball", scores[3]);
+            PlayerPrefsX.Save();
+        }
+        else
+        {
+            PlayerPrefsX.SetInt("Tournament",scores[0]);
+            PlayerPrefsX.SetInt("Arcade", scores[1]);
+            PlayerPrefsX.SetInt("Time_Attack", scores[2]);
+            PlayerPrefsX.SetInt("Single_Ball", scores[3]);
 
-                PlayerPrefsX.SetString("FinalScore", Fbscore);
+            PlayerPrefsX.SetString("FinalScore", Fbscore);
 
-                PlayerPrefsX.Save();
-            }
-
+            PlayerPrefsX.Save();
         }
         MedalCheks();
     }
